@@ -1,0 +1,63 @@
+using UnityEngine;
+using System.Collections;
+using DarkTonic.MasterAudio;
+
+public class MenuLevel4_gamma : MonoBehaviour {
+	private bool level4;
+	public GameObject dim;
+	public GameObject lit;
+	private int progress;
+	public GameObject whiteOut;
+	private GameObject easyTouchObj;
+	private EasyTouch easyTouch;
+
+	void Awake(){
+		progress = PlayerPrefs.GetInt("cs_prism_allLevelProgress", 0);
+		// This entry unlocks at saved progress 3 or higher, the same threshold as MenuLevel4.
+		if(progress < 3){
+			Dim();
+		} else {
+			Lit();
+		}
+	}
+
+	void Start(){
+		easyTouchObj = GameObject.Find("EasyTouch");
+		easyTouch = easyTouchObj.GetComponent<EasyTouch>();
+	}
+
+	public void GoToLevel4(){
+		// A dimmed entry ignores taps, so locked players cannot enter this galaxy.
+		if(level4 == true){
+			MasterAudio.PlaySound("sfx_square_unlock");
+			whiteOut.GetComponent<SpriteFadeOnEnable>().deltaLerpSpeed = 1f;
+			whiteOut.SetActive(true);
+			// Touch input is turned off so no second tap can start another load while the fade
+			// plays.
+			easyTouch.enable = false;
+			Time.timeScale = 1f;
+
+
+		MasterAudio.FadeAllPlaylistsToVolume(0f, 1f);
+		StartCoroutine(LoadLevel());
+		}
+	}
+
+	void Lit(){
+		level4 = true;
+		dim.SetActive(false);
+		lit.SetActive(true);
+	}
+
+	void Dim(){
+		level4 = false;
+		dim.SetActive(true);
+		lit.SetActive(false);
+	}
+
+
+	IEnumerator LoadLevel(){
+		yield return new WaitForSeconds(2f);
+		Application.LoadLevel("levelSelect_galaxy2_gamma");
+	}
+}

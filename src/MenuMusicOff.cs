@@ -1,0 +1,50 @@
+using UnityEngine;
+using DarkTonic.MasterAudio;
+
+/// <summary>
+/// Mutes or unmutes all playlists and keeps the choice in PlayerPrefs, where 0 means off and any
+/// other value means on.
+/// </summary>
+public class MenuMusicOff : MonoBehaviour 
+{
+	bool musicIsOff;
+	public GameObject lit;
+	public GameObject dim;
+
+
+	private void Awake ()	
+	{
+        int isOn;
+        isOn = PlayerPrefs.GetInt("cs_prism_music", 1);
+        if (isOn == 0)
+            MusicOff();
+        else
+            MusicOn();
+	}
+
+	public void MusicToggle ()	
+	{
+		// musicIsOff holds true while music is on, so each call flips to the opposite state.
+		if (musicIsOff)	{   MusicOff();  }
+        else				{   MusicOn();   }
+	}
+
+	void MusicOff ()	
+	{
+		musicIsOff = false;
+		MasterAudio.MuteAllPlaylists();
+		lit.SetActive(false);
+		dim.SetActive(true);
+        PlayerPrefs.SetInt("cs_prism_music", 0);
+	}
+
+	void MusicOn ()	
+	{
+		// Set to true so that the next toggle turns music off.
+		musicIsOff = true;
+		MasterAudio.UnmuteAllPlaylists();
+		lit.SetActive(true);
+		dim.SetActive(false);
+        PlayerPrefs.SetInt("cs_prism_music", 1);
+	}
+}

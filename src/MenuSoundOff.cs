@@ -1,0 +1,49 @@
+using UnityEngine;
+using DarkTonic.MasterAudio;
+
+/// <summary>
+/// Mutes or unmutes the "sfx" bus and keeps the choice under cs_prism_sound, where 0 means off.
+/// </summary>
+public class MenuSoundOff : MonoBehaviour 
+{
+	bool soundIsOff;
+	public GameObject lit;
+	public GameObject dim;
+
+
+
+	private void Awake ()	
+	{
+        int isOn;
+        isOn = PlayerPrefs.GetInt("cs_prism_sound", 1);
+        if (isOn == 0)
+            SoundOff();
+        else
+            SoundOn();
+	}
+
+	public void SoundToggle ()
+	{
+		// soundIsOff is true while sound is on, so each call flips the state.
+		if (soundIsOff)	{   SoundOff();   }		
+        else				{   SoundOn();    }
+	}
+
+	void SoundOff ()	
+	{
+		soundIsOff = false;
+		MasterAudio.MuteBus("sfx");
+		lit.SetActive(false);
+		dim.SetActive(true);
+        PlayerPrefs.SetInt("cs_prism_sound", 0);
+	}
+
+	void SoundOn ()	
+	{
+		soundIsOff = true;
+		MasterAudio.UnmuteBus("sfx");
+		lit.SetActive(true);
+		dim.SetActive(false);
+        PlayerPrefs.SetInt("cs_prism_sound", 1);
+	}
+}
