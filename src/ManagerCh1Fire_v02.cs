@@ -43,8 +43,8 @@ public class ManagerCh1Fire_v02 : MonoBehaviour {
 	public GameObject face6;
 	public GameObject glow6;
 	public FaceObjColorOnEnable face6Enable;
-	public WinCounter winCounterLinesBot;
-	public WinCounter winCounterSquaresBot;
+	public BoolWinCountSend winCounterLinesBot;
+	public BoolWinCountSend winCounterSquaresBot;
 	public GameObject archimedean;
 	public GameObject archParticles;
 	public float topDotEnableTime = 1.0f;

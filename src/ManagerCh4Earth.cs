@@ -184,10 +184,10 @@ public class ManagerCh4Earth : MonoBehaviour {
 	{
 		for (int i = 0; i < archfaces.Length; i++)
 		{
-			// FaceObjFadeOn is disabled first so its fade does not fight the arch fades started
-			// next.
-			archfaces[i].GetComponent<FaceObjFadeOn>().enabled = false;
-			// Every archfaces entry must carry FaceObjFadeOn, FaceObjFadeArch and
+			// FaceObjColorOnEnable is disabled first so its fade does not fight the arch fades
+			// started next.
+			archfaces[i].GetComponent<FaceObjColorOnEnable>().enabled = false;
+			// Every archfaces entry must carry FaceObjColorOnEnable, FaceObjFadeArch and
 			// FaceObjFadeArchOff; if any is missing, the loop throws and stops partway.
 			archfaces[i].GetComponent<FaceObjFadeArch>().FadeArch();
 			archfaces[i].GetComponent<FaceObjFadeArchOff>().FadeArchOff();

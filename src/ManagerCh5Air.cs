@@ -188,7 +188,7 @@ public class ManagerCh5Air : MonoBehaviour {
 		// Each archfaces entry needs all three fade components, or the loop throws.
 		for (int i = 0; i < archfaces.Length; i++)
 		{
-			archfaces[i].GetComponent<FaceObjFadeOn>().enabled = false;
+			archfaces[i].GetComponent<FaceObjColorOnEnable>().enabled = false;
 			archfaces[i].GetComponent<FaceObjFadeArch>().FadeArch();
 			archfaces[i].GetComponent<FaceObjFadeArchOff>().FadeArchOff();
 		}

@@ -343,14 +343,14 @@ public class ManagerCh5Air_v02 : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Nothing in this class calls it. FaceObjFadeOn is disabled first so its fade does not run at
-	/// the same time as the arch fades.
+	/// Nothing in this class calls it. FaceObjColorOnEnable is disabled first so its fade does not
+	/// run at the same time as the arch fades.
 	/// </summary>
 	private void ArchFacesOn()
 	{
 		for(int i = 0; i < archfaces.Length; i++)
 		{
-			archfaces[i].GetComponent<FaceObjFadeOn>().enabled = false;
+			archfaces[i].GetComponent<FaceObjColorOnEnable>().enabled = false;
 			archfaces[i].GetComponent<FaceObjFadeArch>().FadeArch();
 			archfaces[i].GetComponent<FaceObjFadeArchOff>().FadeArchOff();
 		}

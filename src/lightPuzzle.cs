@@ -93,6 +93,7 @@ public class lightPuzzle : MonoBehaviour {
 		}
 		if (allLit == true) {
 			Debug.Log("Win");
+			winMenu();
 			Send();
 		}
 	}
