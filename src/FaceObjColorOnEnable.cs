@@ -49,7 +49,7 @@ public class FaceObjColorOnEnable : MonoBehaviour
 
     public void CancelFade()
     {
-        StopCoroutine(FadeOnEnable());
+        StopAllCoroutines();
         fade = false;
           
     }

@@ -45,7 +45,7 @@ public class FaceObjColorPulse : MonoBehaviour
     public void ColorPulseOn()
     {
         StopCoroutine(Pulse());
-        StartCoroutine(Pulse());
+        StartCoroutine("Pulse");
 
     }
 
