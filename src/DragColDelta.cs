@@ -16,7 +16,7 @@ public class DragColDelta : MonoBehaviour
 		{
 			// Adds to the current center, so each call before a new StorePos shifts the collider
 			// again.
-			float d = (this.dragObj.localPosition.x - this.dragObjStartPos) * this.multiplier;
+			float d = ((this.useDragObjY && !this.useDragObjX ? this.dragObj.localPosition.y : this.dragObj.localPosition.x) - this.dragObjStartPos) * this.multiplier;
 			// Center z is always reset to 0.
 			this.moveCol.center = new Vector3(this.moveCol.center.x + d, this.moveCol.center.y, 0f);
 		}
@@ -24,7 +24,7 @@ public class DragColDelta : MonoBehaviour
 		{
 			if (this.useMoveColY)
 			{
-				float d2 = (this.dragObj.localPosition.y - this.dragObjStartPos) * this.multiplier;
+				float d2 = ((this.useDragObjX ? this.dragObj.localPosition.x : this.dragObj.localPosition.y) - this.dragObjStartPos) * this.multiplier;
 				this.moveCol.center = new Vector3(this.moveCol.center.x, this.moveCol.center.y + d2, 0f);
 			}
 		}
