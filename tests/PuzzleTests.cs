@@ -1,0 +1,263 @@
+using System;
+using System.Linq;
+using DarkTonic.MasterAudio;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class PuzzleTests
+{
+	static void Tick() { Host.Frame(); Host.Frame(); }
+
+	static EnableObj Lamp(Scene s, string name) { return s.Make<EnableObj>(e => e.obj = new[] { s.Obj(name, null, false) }); }
+
+	static int[] Lit(bool[] a) { return Enumerable.Range(0, a.Length).Where(i => a[i]).ToArray(); }
+
+	[Fact]
+	public void BoolWinSendsOnceWhenAllFlagsAreSetAndReset_RearmsIt()
+	{
+		Scene s = new Scene();
+		BoolWin win = s.Make<BoolWin>(w => w.win = new bool[2]);
+		EnableObj lamp = Lamp(s, "winBox"), idle = s.Add<EnableObj>(s.Obj("idle", null, false), e => e.obj = new[] { s.Obj("x", null, false) });
+		win.componentName = new Component[] { null, idle, lamp };
+		win.methodName = new[] { "Enable", "Enable", "Enable" };
+		ColliderOnOff half = s.Make<ColliderOnOff>();
+		BoxCollider col = s.Add<BoxCollider>(half.gameObject);
+		s.Add<BoolWinCountSend>(win.gameObject, c => { c.count = 1; c.componentTrue = new[] { half }; c.methodTrue = new[] { "ColOn" }; c.componentFalse = new[] { half }; c.methodFalse = new[] { "ColOff" }; });
+		BoolWinSet set = s.Make<BoolWinSet>(c => c.boolwin = win);
+		BoolWinTrueFalse second = s.Make<BoolWinTrueFalse>(c => { c.boolWin = win; c.index = 1; });
+		s.Load();
+		Tick();
+		Assert.False(col.enabled);
+
+		set.Set();
+		Tick();
+		Assert.True(col.enabled && !lamp.obj[0].activeSelf);
+		second.SendTrue();
+		Tick();
+		Assert.True(lamp.obj[0].activeSelf && !idle.obj[0].activeSelf);
+		lamp.obj[0].SetActive(false);
+		Tick();
+		Assert.False(lamp.obj[0].activeSelf);
+
+		win.Reset();
+		Tick();
+		Assert.Equal(new[] { false, false }, win.win);
+		Assert.False(col.enabled);
+		set.Set();
+		second.SendTrue();
+		Tick();
+		Assert.True(lamp.obj[0].activeSelf);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void BoolWinOrderShowsFacesInTurn_AWrongOneResetsTheChildren_TheLastWins()
+	{
+		Scene s = new Scene();
+		BoolWinOrderResetChildren pieces = s.Make<BoolWinOrderResetChildren>();
+		BoxCollider col = s.Add<BoxCollider>(s.Obj("piece", pieces.transform), c => c.enabled = false);
+		EnableObj lamp = Lamp(s, "winBox");
+		BoolWinOrder order = s.Make<BoolWinOrder>(o =>
+		{
+			o.win = new bool[3];
+			o.face = Enumerable.Range(0, 3).Select(i => s.Obj("face" + i, null, false)).ToArray();
+			o.componentName = new[] { lamp };
+			o.methodName = new[] { "Enable" };
+			o.resetComp = pieces;
+			o.resetMethod = "RunResetAll";
+		});
+		BoolWinOrderSet[] sets = Enumerable.Range(0, 3).Select(i => s.Make<BoolWinOrderSet>(c => { c.boolwin = order; c.index = i; })).ToArray();
+		Action<int> tap = i => { order.OrderAddOne(); sets[i].Set(); };
+		s.Load();
+
+		tap(0);
+		Assert.True(order.win[0] && order.face[0].activeSelf);
+		tap(2);
+		Assert.Equal(new[] { false, false, false }, order.win);
+		Assert.True(col.enabled && !order.face[2].activeSelf);
+
+		tap(0); tap(1);
+		Assert.False(lamp.obj[0].activeSelf);
+		tap(2);
+		Assert.True(lamp.obj[0].activeSelf && order.face[2].activeSelf && order.winAll);
+
+		col.enabled = false;
+		tap(0);
+		order.ResetBool();
+		Assert.Equal(new[] { true, true, true }, order.win);
+		Assert.False(col.enabled);
+	}
+
+	[Fact]
+	public void BoolOnOrOffSendsOnOnceWhenAllTrueAndOffOnceWhenOneDrops_CheckOffPauses()
+	{
+		Scene s = new Scene();
+		Transform piece = s.Obj("piece").transform, target = s.Obj("target").transform;
+		piece.position = target.position = new Vector3(2, 0, 0);
+		EnableObj on = Lamp(s, "on"), off = Lamp(s, "off");
+		BoolOnOrOff track = s.Make<BoolOnOrOff>(t =>
+		{
+			t.win = new bool[3];
+			t.componentName = new[] { on }; t.methodName = new[] { "Enable" };
+			t.offComponentName = new[] { off }; t.offMethodName = new[] { "Enable" };
+		});
+		BoolOnOrOffTrueFalse tf = s.Make<BoolOnOrOffTrueFalse>(c => c.boolWin = track);
+		s.Make<BoolOnOrOffLimiter>(c => { c.boolWin = track; c.index = 1; c.objTrans = piece; c.axisX = true; c.limit = 1; });
+		s.Make<BoolOnOffPosThreshold>(c => { c.boolWin = track; c.index = 2; c.objTrans = piece; c.winTrans = target; c.posWin = true; c.posThreshold = 0.5f; });
+		s.Load();
+		Tick();
+		Assert.False(on.obj[0].activeSelf || off.obj[0].activeSelf);
+
+		tf.SendTrue();
+		Tick();
+		Assert.True(on.obj[0].activeSelf);
+		on.obj[0].SetActive(false);
+		Tick();
+		Assert.False(on.obj[0].activeSelf);
+
+		track.CheckOff();
+		piece.position = Vector3.zero;
+		Tick();
+		Assert.False(off.obj[0].activeSelf);
+		track.CheckOn();
+		Tick();
+		Assert.True(off.obj[0].activeSelf);
+		off.obj[0].SetActive(false);
+		Tick();
+		Assert.False(off.obj[0].activeSelf);
+
+		piece.position = target.position;
+		Tick();
+		Assert.True(on.obj[0].activeSelf);
+	}
+
+	[Fact]
+	public void BoolOnOrOffInverseSendsOnWhenAllFalseAndOffWhenOneTurnsTrue()
+	{
+		Scene s = new Scene();
+		Transform piece = s.Obj("piece").transform, target = s.Obj("target").transform;
+		target.position = new Vector3(0, 3, 0);
+		EnableObj on = Lamp(s, "on"), off = Lamp(s, "off");
+		BoolOnOrOffInverse track = s.Make<BoolOnOrOffInverse>(t =>
+		{
+			t.win = new bool[2];
+			t.componentName = new[] { on }; t.methodName = new[] { "Enable" };
+			t.offComponentName = new[] { off }; t.offMethodName = new[] { "Enable" };
+		});
+		s.Make<BoolOnOffPosThresholdInv>(c => { c.boolWin = track; c.objTrans = piece; c.winTrans = target; c.posWin = true; c.posThreshold = 0.5f; });
+		s.Make<BoolOnOffPosThresholdInv>(c => { c.boolWin = track; c.index = 1; c.objTrans = piece; c.winTrans = target; c.rotWin = true; c.axisZ = true; c.rotThreshold = 10; });
+		piece.localEulerAngles = new Vector3(0, 0, 90);
+		s.Load();
+		Tick();
+		Assert.True(on.obj[0].activeSelf && !off.obj[0].activeSelf);
+
+		piece.position = target.position;
+		Tick();
+		Assert.True(off.obj[0].activeSelf);
+	}
+
+	[Fact]
+	public void PosThresholdWritesItsFlagEachFrameAndReleaseOnCheck_WinStopsAndResetRestarts()
+	{
+		Scene s = new Scene();
+		Transform piece = s.Obj("piece").transform, target = s.Obj("target").transform;
+		target.position = piece.position = new Vector3(1, 2, 0);
+		piece.localEulerAngles = new Vector3(0, 0, 355);
+		BoolWin win = s.Make<BoolWin>(w => { w.win = new bool[2]; w.componentName = new Component[0]; });
+		BoolWinPosThreshold each = s.Make<BoolWinPosThreshold>(c => { c.boolWin = win; c.objTrans = piece; c.winTrans = target; c.posWin = c.rotWin = c.axisZ = true; c.posThreshold = 0.5f; c.rotThreshold = 10; });
+		BoolWinPosThresRelease rel = s.Make<BoolWinPosThresRelease>(c => { c.boolWin = win; c.index = 1; c.objTrans = piece; c.winTrans = target; c.posWin = true; c.posThreshold = 0.5f; });
+		s.Load();
+		Tick();
+		Assert.Equal(new[] { true, false }, win.win);
+		rel.CheckThreshold();
+		Assert.True(win.win[1]);
+
+		piece.localEulerAngles = new Vector3(0, 0, 30);
+		piece.position = new Vector3(1, 2, 1);
+		Tick();
+		Assert.Equal(new[] { false, true }, win.win);
+		rel.CheckThreshold();
+		Assert.False(win.win[1]);
+
+		each.Win();
+		rel.Win();
+		piece.localEulerAngles = Vector3.zero;
+		piece.position = target.position;
+		Tick();
+		rel.CheckThreshold();
+		Assert.Equal(new[] { false, false }, win.win);
+		rel.Reset();
+		rel.CheckThreshold();
+		Assert.True(win.win[1]);
+	}
+
+	[Fact]
+	public void RaycastWritesTrueOnTheTargetFalseOnAMissNothingOnAnotherHit_WinStopsIt()
+	{
+		Scene s = new Scene();
+		Transform eye = s.Obj("eye").transform;
+		GameObject target = s.Obj("target"), other = s.Obj("other", null, false);
+		target.transform.position = new Vector3(0, 0, 5);
+		other.transform.position = new Vector3(0, 0, 2);
+		s.Add<BoxCollider>(target);
+		s.Add<SphereCollider>(other);
+		BoolOnOrOff track = s.Make<BoolOnOrOff>(t => { t.win = new bool[1]; t.componentName = t.offComponentName = new Component[0]; });
+		BoolWinRaycast ray = s.Make<BoolWinRaycast>(r => { r.boolWin = track; r.objTrans = eye; r.winTrans = target; r.mask = ~0; });
+		s.Load();
+		Tick();
+		Assert.True(track.win[0]);
+
+		eye.localEulerAngles = new Vector3(0, 90, 0);
+		Tick();
+		Assert.False(track.win[0]);
+		eye.localEulerAngles = Vector3.zero;
+		other.SetActive(true);
+		Tick();
+		Assert.False(track.win[0]);
+
+		other.SetActive(false);
+		ray.Win();
+		Tick();
+		Assert.False(track.win[0]);
+	}
+
+	[Fact]
+	public void ButtonLightsOutStartsScrambledCountsMovesWinsAndScramblesAgain()
+	{
+		Scene s = new Scene();
+		Func<Button> button = () => { GameObject go = s.Obj("button"); s.Add<Image>(go); return s.Add<Button>(go); };
+		lightPuzzle_bak p = s.Make<lightPuzzle_bak>(c =>
+		{
+			c.lightOn = new bool[9];
+			c.lightButton = Enumerable.Range(0, 9).Select(i => button()).ToArray();
+			c.resetButton = button();
+			c.winBox = s.Obj("winBox", null, false);
+			c.moveText = s.Make<Text>();
+			c.winText = s.Make<Text>();
+		});
+		s.Load();
+		Host.Frame();
+		Assert.Equal(new[] { 1, 7 }, Lit(p.lightOn));
+		Assert.True(p.lightButton[1].image.color.a == 1 && p.lightButton[4].image.color.a == 0);
+
+		p.light04();
+		Assert.Equal(new[] { 3, 4, 5 }, Lit(p.lightOn));
+		Assert.Equal("1", p.moveText.text);
+		p.light01();
+		p.light07();
+		Assert.True(p.winBox.activeSelf);
+		Assert.Equal("3", p.winText.text);
+		Assert.Equal("win", MasterAudio.SoundsPlayed.Last());
+		p.light00();
+		Assert.Equal(9, Lit(p.lightOn).Length);
+
+		p.resetCall();
+		Assert.False(p.winBox.activeSelf);
+		Host.Run(0.05f);
+		Assert.Equal(new[] { 0, 1, 2, 4, 6, 8 }, Lit(p.lightOn));
+		Assert.Equal("0", p.moveText.text);
+		p.light00();
+		Assert.Equal(new[] { 2, 3, 4, 6, 8 }, Lit(p.lightOn));
+	}
+}
