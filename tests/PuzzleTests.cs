@@ -244,6 +244,7 @@ public class PuzzleTests
 		p.light04();
 		Assert.Equal(new[] { 3, 4, 5 }, Lit(p.lightOn));
 		Assert.Equal("1", p.moveText.text);
+		Assert.Equal(11, MasterAudio.SoundsPlayed.Count(n => n == "click"));
 		p.light01();
 		p.light07();
 		Assert.True(p.winBox.activeSelf);
@@ -259,5 +260,102 @@ public class PuzzleTests
 		Assert.Equal("0", p.moveText.text);
 		p.light00();
 		Assert.Equal(new[] { 2, 3, 4, 6, 8 }, Lit(p.lightOn));
+	}
+
+	[Fact]
+	public void ResetChildrenRestoresActiveChildrenCancelsFadesAndRestartsColourLerps()
+	{
+		Scene s = new Scene();
+		BoolWinOrderResetChildren pieces = s.Make<BoolWinOrderResetChildren>();
+		GameObject a = s.Obj("a", pieces.transform), idle = s.Obj("idle", pieces.transform, false);
+		SpriteRenderer sprite = s.Add<SpriteRenderer>(a);
+		BoxCollider col = s.Add<BoxCollider>(a, c => c.enabled = false), idleCol = s.Add<BoxCollider>(idle, c => c.enabled = false);
+		SpriteFadeOnEnable fadeIn = s.Add<SpriteFadeOnEnable>(a);
+		SpriteFadeOff fadeOff = s.Add<SpriteFadeOff>(a, f => f.delay = 0.5f);
+		SpriteColorLerp lerp = s.Add<SpriteColorLerp>(a, l => { l.startColor = new Color(1, 0, 0); l.endColor = new Color(0, 0, 1); });
+		s.Load();
+		lerp.LerpColorOn();
+		fadeOff.FadeTrue();
+		Host.Run(0.25f);
+		Assert.True(fadeIn.fade);
+
+		pieces.RunResetAll();
+		Assert.True(col.enabled && !idleCol.enabled && !fadeIn.fade);
+		Tick();
+		Assert.Equal(lerp.startColor, sprite.color);
+		Host.Run(1f);
+		Assert.False(fadeIn.fade || fadeOff.fade);
+		Assert.Equal(lerp.endColor, sprite.color);
+	}
+
+	[Fact]
+	public void ThresholdAndLimiterBranches_EdgesExcluded_FirstAxisOnly_NoAxisWritesFalseOrNothing()
+	{
+		Scene s = new Scene();
+		Transform piece = s.Obj("piece").transform, target = s.Obj("target").transform;
+		piece.position = new Vector3(0.5f, 5, 0);
+		target.position = new Vector3(0, 5, 0);
+		BoolWin win = s.Make<BoolWin>(w => { w.win = new bool[1]; w.componentName = new Component[0]; });
+		BoolWinPosThreshold t = s.Make<BoolWinPosThreshold>(c => { c.boolWin = win; c.objTrans = piece; c.winTrans = target; c.posWin = true; c.posThreshold = 0.5f; c.rotThreshold = 10; });
+		BoolOnOrOff track = s.Make<BoolOnOrOff>(o => { o.win = new bool[1]; o.componentName = o.offComponentName = new Component[0]; });
+		BoolOnOrOffLimiter limiter = s.Make<BoolOnOrOffLimiter>(c => { c.boolWin = track; c.objTrans = piece; c.limit = 0.5f; c.axisX = c.axisY = true; });
+		s.Load();
+		win.win[0] = track.win[0] = true;
+		Tick();
+		Assert.False(win.win[0] || track.win[0]);
+
+		t.rotWin = t.axisX = t.axisY = true;
+		piece.localEulerAngles = new Vector3(0, 90, 0);
+		piece.position = target.position;
+		Tick();
+		Assert.True(win.win[0]);
+
+		t.posWin = t.axisX = t.axisY = false;
+		win.win[0] = true;
+		Tick();
+		Assert.False(win.win[0]);
+		t.rotWin = limiter.axisX = limiter.axisY = false;
+		win.win[0] = track.win[0] = true;
+		piece.position = Vector3.zero;
+		Tick();
+		Assert.True(win.win[0] && track.win[0]);
+	}
+
+	[Fact]
+	public void RaycastSeesOnlyTheMaskLayersWithinRayDepth()
+	{
+		Scene s = new Scene();
+		Transform eye = s.Obj("eye").transform;
+		GameObject target = s.Obj("target");
+		target.layer = 8;
+		target.transform.position = new Vector3(0, 0, 5);
+		s.Add<BoxCollider>(target);
+		BoolOnOrOff track = s.Make<BoolOnOrOff>(t => { t.win = new bool[1]; t.componentName = t.offComponentName = new Component[0]; });
+		BoolWinRaycast ray = s.Make<BoolWinRaycast>(r => { r.boolWin = track; r.objTrans = eye; r.winTrans = target; r.mask = 1; });
+		s.Load();
+		track.win[0] = true;
+		Tick();
+		Assert.False(track.win[0]);
+		ray.mask = 1 << 8;
+		Tick();
+		Assert.True(track.win[0]);
+		ray.rayDepth = 4;
+		Tick();
+		Assert.False(track.win[0]);
+	}
+
+	[Fact]
+	public void MisconfiguredTrackersThrowAndAnUnsetOnOffTrackerIsSkipped()
+	{
+		Scene s = new Scene();
+		BoolWin win = s.Make<BoolWin>(w => { w.win = new[] { true, true }; w.componentName = new Component[0]; });
+		s.Add<BoolWinCountSend>(win.gameObject, c => { c.count = 3; c.componentTrue = c.componentFalse = new Component[0]; });
+		BoolWinTrueFalse outside = s.Make<BoolWinTrueFalse>(c => { c.boolWin = win; c.index = 2; });
+		BoolOnOrOffTrueFalse loose = s.Make<BoolOnOrOffTrueFalse>();
+		s.Load();
+		loose.SendTrue();
+		Assert.Throws<IndexOutOfRangeException>(() => outside.SendTrue());
+		Host.Frame();
+		Assert.IsType<IndexOutOfRangeException>(Assert.Single(Host.Exceptions));
 	}
 }
