@@ -81,10 +81,10 @@ public class Galaxy01Manager_back : MonoBehaviour
 
     void Start()
     {
-        // Levels are set before the camera moves; CheckEnvParticles is never called here, so the
-        // env particles keep the state they have in the scene.
+        // Levels are set before the camera moves.
         CheckLevels();
         CheckPos();
+        CheckEnvParticles();
     }
 
     /// <summary>
