@@ -49,12 +49,6 @@ namespace UnityEngine
 			if (original is Component) return (T)(Object)copy.GetComponent(original.GetType());
 			return (T)(Object)copy;
 		}
-
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			Transform t = original is Component ? ((Component)(Object)original).transform : ((GameObject)(Object)original).transform;
-			return Instantiate(original, t.position, t.rotation);
-		}
 	}
 
 	public class GameObject : Object
@@ -223,8 +217,6 @@ namespace UnityEngine
 		{
 			World.invokes.Add(new World.Invocation { owner = this, method = methodName, at = World.time + time });
 		}
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	/// <summary>The engine's part, for the example and the tests: frames, keys and a clean world.</summary>
@@ -599,7 +591,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None = 0, Escape = 27, Space = 32 }
+	public enum KeyCode { None = 0, Escape = 27 }
 
 	public static class Input
 	{
@@ -624,7 +616,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { ints[key] = value; }
 		public static bool HasKey(string key) { return ints.ContainsKey(key); }
 		public static void DeleteAll() { ints.Clear(); }
-		public static void Save() { }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
