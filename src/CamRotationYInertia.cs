@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Turns its object about Y while dragging, then keeps turning after release with the turn rate
+/// Turns its object about Y while dragging on no object, then keeps turning after release with the turn rate
 /// dying away. isReversed is true while the object faces the far side.
 /// </summary>
 public class CamRotationYInertia : MonoBehaviour
@@ -43,6 +43,9 @@ public class CamRotationYInertia : MonoBehaviour
 
 	void On_Drag(Gesture gesture)
 	{
+		// A drag on a picked object moves that piece, not the camera.
+		if (gesture.pickedObject != null)
+			return;
 		dragging = true;
 		rate = gesture.deltaPosition.x * speed;
 		Turn(rate);

@@ -2,33 +2,33 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Grows its object from zero to the scale it had in the scene over scaleTime seconds.
+/// Keeps its object at zero scale until StartFlare, then grows it to the scale it had in the scene
+/// over scaleTime seconds.
 /// </summary>
 public class FlareScaleOn : MonoBehaviour 
 {
 	public float scaleTime = 1f;
 	Vector3 endScale;
+	float deltaTimer;
+	bool scale;
 
 	void Awake ()
 	{
 		endScale = transform.localScale;
+		transform.localScale = Vector3.zero;
 	}
 
 	public void StartFlare ()
 	{
-		StopAllCoroutines();
-		StartCoroutine(ScaleOn());
+		deltaTimer = 0;
+		scale = true;
 	}
 
-	IEnumerator ScaleOn ()
+	void Update ()
 	{
-		float t = 0f;
-		while (t < scaleTime)
-		{
-			transform.localScale = endScale * Mathf.Lerp(0f, 1f, t / scaleTime);
-			yield return null;
-			t += Time.deltaTime;
+		if (scale) {
+			deltaTimer += Time.deltaTime;
+			transform.localScale = endScale * Mathf.Lerp(0f, 1f, deltaTimer / scaleTime);
 		}
-		transform.localScale = endScale;
 	}
 }

@@ -31,7 +31,7 @@ public class ChapterTests
 		if (Animated.Contains(field)) { s.Add<Animator>(go); s.Add<RunAnimation>(go); }
 		if (field == "archfaces") { s.Add<Renderer>(go); s.Add<FaceObjColorOnEnable>(go); s.Add<FaceObjFadeArch>(go); s.Add<FaceObjFadeArchOff>(go); }
 		if (field == "camShake") s.Add<ScreenShake>(go);
-		if (field == "flare") s.Add<FlareScaleOn>(go);
+		if (field == "flare") { go.transform.localScale = new Vector3(2, 2, 2); s.Add<FlareScaleOn>(go).scaleTime = 0.2f; }
 		return go;
 	}
 
@@ -79,7 +79,15 @@ public class ChapterTests
 		Host.Run(0.5f);
 		Assert.DoesNotContain(c.hidden, g => g.activeSelf && !g.name.StartsWith("tut"));
 
-		if (drag) Assert.True(EasyTouch.Raise(EasyTouch.GestureEvent.Drag, new Gesture { pickedObject = c["camRot"], deltaPosition = new Vector2(20, 0) }));
+		if (drag)
+		{
+			// A drag on a piece turns no camera and starts nothing; a drag on no object does.
+			EasyTouch.Raise(EasyTouch.GestureEvent.Drag, new Gesture { pickedObject = c["whiteOut"], deltaPosition = new Vector2(20, 0) });
+			Host.Run(0.4f);
+			Assert.Equal(1.5f, c["camRot"].transform.localEulerAngles.y, 3);
+			Assert.DoesNotContain(c.hidden, g => g.activeSelf && !g.name.StartsWith("tut"));
+			Assert.True(EasyTouch.Raise(EasyTouch.GestureEvent.Drag, new Gesture { deltaPosition = new Vector2(20, 0) }));
+		}
 		else c["camRotX"].transform.Rotate(5, 0, 0);
 		Host.Run(0.4f);
 		Assert.True(c[new[] { "topDot1", "lock1", "dot1" }.First(n => typeof(T).GetField(n) != null)].activeSelf);
@@ -91,14 +99,15 @@ public class ChapterTests
 		for (int i = 1; i <= steps; i++)
 		{
 			if (i == mid) Assert.All(shown, g => Assert.False(g.activeSelf));
-			if (i == steps) { Assert.False(whiteOut.activeSelf); start = Time.time; }
+			if (i == steps) { Assert.False(whiteOut.activeSelf); Assert.Equal(Vector3.zero, c["flare"].transform.localScale); start = Time.time; }
 			step.Invoke(c.m, null);
 			Host.Run(0.4f);
 			if (i == mid) Assert.All(shown, g => Assert.True(g.activeSelf));
 		}
 
 		Assert.True(whiteOut.activeSelf);
-		Assert.Equal(flare, c["flare"].transform.localScale.x < 1);
+		// The win starts the flare after winTime; it has grown for its scaleTime by now.
+		Assert.Equal(flare ? new Vector3(2, 2, 2) : Vector3.zero, c["flare"].transform.localScale);
 		Host.Run(0.5f);
 		Assert.Equal(shake, c["camShake"].transform.localPosition != Vector3.zero);
 		string level = "next_" + typeof(T).Name;
