@@ -76,11 +76,13 @@ public class BoolWinPosThresRelease : MonoBehaviour {
 				}else SendFalse();
 			}else SendFalse();
 		}else if(axisZ){
-			if (objTrans.localEulerAngles.z > winTrans.localEulerAngles.z - rotThreshold) {
-				if (objTrans.localEulerAngles.z < winTrans.localEulerAngles.z + rotThreshold) {
+			localAngle=objTrans.localEulerAngles.z;
+			localAngle=(localAngle>180)?localAngle-360:localAngle;
+			if (localAngle > winTrans.localEulerAngles.z - rotThreshold) {
+				if (localAngle < winTrans.localEulerAngles.z + rotThreshold) {
 					SendTrue ();
-				}
-			}
+				}else SendFalse();
+			} else SendFalse();
 		}else{
 			// With no axis flag set, rotation mode always writes false.
 			SendFalse();
@@ -115,11 +117,13 @@ public class BoolWinPosThresRelease : MonoBehaviour {
 										}else SendFalse();
 									} else SendFalse();
 								}else if(axisZ){
-									if (objTrans.localEulerAngles.z > winTrans.localEulerAngles.z - rotThreshold) {
-										if (objTrans.localEulerAngles.z < winTrans.localEulerAngles.z + rotThreshold) {
+									localAngle=objTrans.localEulerAngles.z;
+									localAngle=(localAngle>180)?localAngle-360:localAngle;
+									if (localAngle > winTrans.localEulerAngles.z - rotThreshold) {
+										if (localAngle < winTrans.localEulerAngles.z + rotThreshold) {
 											SendTrue ();
-										}
-									}
+										}else SendFalse();
+									} else SendFalse();
 								}
 							}else SendFalse();
 						}else SendFalse();

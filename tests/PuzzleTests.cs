@@ -164,29 +164,31 @@ public class PuzzleTests
 		Transform piece = s.Obj("piece").transform, target = s.Obj("target").transform;
 		target.position = piece.position = new Vector3(1, 2, 0);
 		piece.localEulerAngles = new Vector3(0, 0, 355);
-		BoolWin win = s.Make<BoolWin>(w => { w.win = new bool[2]; w.componentName = new Component[0]; });
+		BoolWin win = s.Make<BoolWin>(w => { w.win = new bool[3]; w.componentName = new Component[0]; });
 		BoolWinPosThreshold each = s.Make<BoolWinPosThreshold>(c => { c.boolWin = win; c.objTrans = piece; c.winTrans = target; c.posWin = c.rotWin = c.axisZ = true; c.posThreshold = 0.5f; c.rotThreshold = 10; });
-		BoolWinPosThresRelease rel = s.Make<BoolWinPosThresRelease>(c => { c.boolWin = win; c.index = 1; c.objTrans = piece; c.winTrans = target; c.posWin = true; c.posThreshold = 0.5f; });
+		BoolWinPosThresRelease rel = s.Make<BoolWinPosThresRelease>(c => { c.boolWin = win; c.index = 1; c.objTrans = piece; c.winTrans = target; c.posWin = c.rotWin = c.axisZ = true; c.posThreshold = 0.5f; c.rotThreshold = 10; });
+		BoolWinPosThresRelease turn = s.Make<BoolWinPosThresRelease>(c => { c.boolWin = win; c.index = 2; c.objTrans = piece; c.winTrans = target; c.rotWin = c.axisZ = true; c.rotThreshold = 10; });
 		s.Load();
 		Tick();
-		Assert.Equal(new[] { true, false }, win.win);
+		Assert.Equal(new[] { true, false, false }, win.win);
 		rel.CheckThreshold();
-		Assert.True(win.win[1]);
+		turn.CheckThreshold();
+		Assert.Equal(new[] { true, true, true }, win.win);	// 355 is read as -5
 
+		// Twisted out about Z: the release checkers keep their flags until released again.
 		piece.localEulerAngles = new Vector3(0, 0, 30);
-		piece.position = new Vector3(1, 2, 1);
 		Tick();
-		Assert.Equal(new[] { false, true }, win.win);
+		Assert.Equal(new[] { false, true, true }, win.win);
 		rel.CheckThreshold();
-		Assert.False(win.win[1]);
+		turn.CheckThreshold();
+		Assert.Equal(new[] { false, false, false }, win.win);
 
 		each.Win();
 		rel.Win();
 		piece.localEulerAngles = Vector3.zero;
-		piece.position = target.position;
 		Tick();
 		rel.CheckThreshold();
-		Assert.Equal(new[] { false, false }, win.win);
+		Assert.Equal(new[] { false, false, false }, win.win);
 		rel.Reset();
 		rel.CheckThreshold();
 		Assert.True(win.win[1]);
