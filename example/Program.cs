@@ -3,6 +3,7 @@
 // Usage: dotnet run --project example -- PROGRESS ENTRY   (saved overall progress, entry 3 to 6; default 0 3)
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using DarkTonic.MasterAudio;
 using UnityEngine;
 
@@ -53,7 +54,8 @@ lines.numLines = 12;
 lines.minDist = 5f;
 lines.maxDist = 10f;
 
-foreach (GameObject go in sceneObjects) go.SetActive(true);
+// Every object has its active state before any Awake runs: those that carry no script go first.
+foreach (GameObject go in sceneObjects.OrderBy(o => o.GetComponent<MonoBehaviour>() != null)) go.SetActive(true);
 Host.Run(0.5f);
 foreach (dynamic menu in new object[] { menu4, menu5, menu6 })
 	Console.WriteLine(menu.GetType().Name + ": " + (menu.lit.activeSelf ? "lit" : "dim"));

@@ -35,12 +35,10 @@ public abstract class SA_Singleton<T> : MonoBehaviour where T : MonoBehaviour
 public class GallerySaveResult
 {
 	public bool IsSucceeded;
-	public string imagePath;
 
-	public GallerySaveResult(bool succeeded, string path)
+	public GallerySaveResult(bool succeeded)
 	{
 		IsSucceeded = succeeded;
-		imagePath = path;
 	}
 }
 
@@ -69,7 +67,7 @@ public class AndroidCamera : SA_Singleton<AndroidCamera>
 	{
 		SavedImages.Add(name);
 		if (OnImageSaved != null)
-			OnImageSaved(new GallerySaveResult(true, name));
+			OnImageSaved(new GallerySaveResult(true));
 	}
 }
 
@@ -171,18 +169,11 @@ public class AndroidRateUsPopUp
 {
 	public static readonly List<AndroidRateUsPopUp> Open = new List<AndroidRateUsPopUp>();
 
-	public string title;
-	public string message;
-	public string url;
-
 	public event Action<AndroidDialogResult> ActionComplete;
 
 	public static AndroidRateUsPopUp Create(string title, string message, string url)
 	{
 		AndroidRateUsPopUp p = new AndroidRateUsPopUp();
-		p.title = title;
-		p.message = message;
-		p.url = url;
 		Open.Add(p);
 		return p;
 	}

@@ -17,7 +17,6 @@ public class EasyTouch : MonoBehaviour
 	public static event GestureHandler On_TwistEnd;
 	public static event GestureHandler On_Cancel2Fingers;
 
-	public static bool TwistEnabled = true;
 	public static bool PinchEnabled = true;
 
 	public static readonly List<EasyTouch> Instances = new List<EasyTouch>();
@@ -36,7 +35,6 @@ public class EasyTouch : MonoBehaviour
 
 	public static void SetEnableTwist(bool enable)
 	{
-		TwistEnabled = enable;
 	}
 
 	public static void SetEnablePinch(bool enable)
@@ -89,7 +87,6 @@ public class EasyTouch : MonoBehaviour
 		On_TwistEnd = null;
 		On_Cancel2Fingers = null;
 		Instances.Clear();
-		TwistEnabled = true;
 		PinchEnabled = true;
 	}
 }

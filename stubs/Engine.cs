@@ -22,7 +22,6 @@ namespace UnityEngine
 			return ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public static implicit operator bool(Object o) { return o != null; }
 		/// <summary>By reference, so lists of objects stay exact once some are destroyed.</summary>
 		public override bool Equals(object o) { return ReferenceEquals(this, o); }
 		public override int GetHashCode() { return base.GetHashCode(); }
@@ -59,7 +58,6 @@ namespace UnityEngine
 		bool active = true;
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -68,7 +66,6 @@ namespace UnityEngine
 			activeCached = true;
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return (Transform)components[0]; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
@@ -146,7 +143,6 @@ namespace UnityEngine
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 	}
@@ -228,8 +224,6 @@ namespace UnityEngine
 		/// <summary>Exceptions thrown by scripts, logged and kept as the engine does, the run going on.</summary>
 		public static readonly List<Exception> Exceptions = new List<Exception>();
 
-		public static int FrameCount { get { return World.frame; } }
-
 		public static void Frame(float deltaTime = DefaultDeltaTime) { World.RunFrame(deltaTime); }
 
 		/// <summary>Runs frames until the given seconds of unscaled time have passed.</summary>
@@ -265,7 +259,7 @@ namespace UnityEngine
 			World.objects.Clear();
 			World.coroutines.Clear();
 			World.invokes.Clear();
-			World.frame = 0; World.time = 0; World.unscaledTime = 0; World.levelTime = 0; World.inFrame = false;
+			World.frame = 0; World.time = 0; World.levelTime = 0; World.inFrame = false;
 			Time.timeScale = 1f; Time.deltaTime = 0; Time.unscaledDeltaTime = 0;
 			Application.loadedLevelName = ""; Application.pendingLoad = false;
 			PlayerPrefs.DeleteAll();
@@ -290,7 +284,7 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		internal static int frame;
-		internal static double time, unscaledTime, levelTime;
+		internal static double time, levelTime;
 		internal static bool inFrame, endOfFramePhase;
 		static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
 
@@ -465,7 +459,6 @@ namespace UnityEngine
 			Time.unscaledDeltaTime = deltaTime;
 			Time.deltaTime = deltaTime * Time.timeScale;
 			time += Time.deltaTime;
-			unscaledTime += deltaTime;
 			levelTime += Time.deltaTime;
 			try
 			{
@@ -568,12 +561,10 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float time { get { return (float)World.time; } }
-		public static float unscaledTime { get { return (float)World.unscaledTime; } }
 		public static float timeSinceLevelLoad { get { return (float)World.levelTime; } }
 		public static float deltaTime { get; internal set; }
 		public static float unscaledDeltaTime { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
-		public static int frameCount { get { return World.frame; } }
 	}
 
 	public static class Application
@@ -602,7 +593,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 		public static void LogException(Exception e) { Console.Error.WriteLine(e); }
 	}

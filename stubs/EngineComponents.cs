@@ -55,8 +55,6 @@ namespace UnityEngine
 		public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 
-		public void SetParent(Transform newParent) { SetParent(newParent, true); }
-
 		public void SetParent(Transform newParent, bool worldPositionStays)
 		{
 			Vector3 p = position;
@@ -107,13 +105,11 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		Material shared, own;
-		public bool enabled = true;
-		public Material sharedMaterial { get { return own ?? shared; } set { shared = value; own = null; } }
-		/// <summary>This renderer's own copy of its material, made on first use.</summary>
+		Material own;
+		/// <summary>This renderer's own material, made on first use.</summary>
 		public Material material
 		{
-			get { if (own == null) own = shared != null ? new Material(shared) : new Material(); return own; }
+			get { if (own == null) own = new Material(); return own; }
 			set { own = value; }
 		}
 	}
@@ -121,7 +117,6 @@ namespace UnityEngine
 	public class SpriteRenderer : Renderer
 	{
 		public Color color = Color.white;
-		public Sprite sprite;
 	}
 
 	public class LineRenderer : Renderer
@@ -144,7 +139,6 @@ namespace UnityEngine
 		public AnimationClip clip;
 		public float speed = 1f;
 		public float time;
-		public bool enabled;
 		public float length { get { return clip.length; } }
 		public float normalizedTime { get { return time / length; } set { time = value * length; } }
 	}
@@ -157,24 +151,6 @@ namespace UnityEngine
 		public void AddClip(AnimationClip clip, string newName) { states.Add(new AnimationState { name = newName, clip = clip }); }
 		public AnimationState this[string name] { get { return states.Find(s => s.name == name); } }
 		public IEnumerator GetEnumerator() { return states.GetEnumerator(); }
-
-		public bool Play()
-		{
-			if (states.Count == 0) return false;
-			states[0].time = 0;
-			states[0].enabled = true;
-			return true;
-		}
-
-		void Update()
-		{
-			foreach (AnimationState s in states)
-			{
-				if (!s.enabled) continue;
-				s.time += Time.deltaTime * s.speed;
-				if (s.time >= s.length) { s.time = s.length; s.enabled = false; }
-			}
-		}
 	}
 
 	public class Animator : Behaviour
@@ -202,20 +178,13 @@ namespace UnityEngine
 		public float radius = 0.5f;
 	}
 
-	public class CapsuleCollider : Collider
-	{
-		public Vector3 center = Vector3.zero;
-		public float radius = 0.5f;
-		public float height = 2f;
-	}
+	public class CapsuleCollider : Collider { }
 
 	public class MeshCollider : Collider { }
 
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
@@ -238,7 +207,7 @@ namespace UnityEngine
 					float d = col is BoxCollider ? HitBox((BoxCollider)col, origin, direction) : col is SphereCollider ? HitSphere((SphereCollider)col, origin, direction) : -1;
 					if (d < 0 || d > best) continue;
 					best = d;
-					hitInfo = new RaycastHit { collider = col, distance = d, point = origin + direction * d };
+					hitInfo = new RaycastHit { collider = col };
 				}
 			}
 			return hitInfo.collider != null;
@@ -280,34 +249,22 @@ namespace UnityEngine
 		}
 	}
 
-	public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+	public enum TextureFormat { RGB24 = 3 }
 
-	/// <summary>A texture; the screen here is blank, so read pixels are black.</summary>
+	/// <summary>A texture; the screen here is blank, so reading pixels keeps nothing.</summary>
 	public class Texture2D : Object
 	{
 		public int width { get; private set; }
 		public int height { get; private set; }
 		public TextureFormat format { get; private set; }
 		public bool applied { get; private set; }
-		Rect read;
-		bool hasRead;
 
 		public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
 		{
 			this.width = width; this.height = height; format = textureFormat;
 		}
 
-		public void ReadPixels(Rect source, int destX, int destY)
-		{
-			read = new Rect(destX, destY, Math.Min(source.width, width - destX), Math.Min(source.height, height - destY));
-			hasRead = true;
-		}
-
-		public Color GetPixel(int x, int y)
-		{
-			bool inRead = hasRead && x >= read.x && x < read.x + read.width && y >= read.y && y < read.y + read.height;
-			return inRead ? Color.black : Color.clear;
-		}
+		public void ReadPixels(Rect source, int destX, int destY) { }
 
 		public void Apply() { applied = true; }
 	}
@@ -334,10 +291,7 @@ namespace UnityEngine.UI
 		public Color color = Color.white;
 	}
 
-	public class Image : Graphic
-	{
-		public Sprite sprite;
-	}
+	public class Image : Graphic { }
 
 	public class Text : Graphic
 	{
@@ -354,17 +308,14 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.Analytics
 {
-	public enum AnalyticsResult { Ok }
-
 	public static class Analytics
 	{
 		/// <summary>Every event sent, in order; there is no analytics service here.</summary>
 		public static readonly List<KeyValuePair<string, IDictionary<string, object>>> SentEvents = new List<KeyValuePair<string, IDictionary<string, object>>>();
 
-		public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData)
+		public static void CustomEvent(string customEventName, IDictionary<string, object> eventData)
 		{
 			SentEvents.Add(new KeyValuePair<string, IDictionary<string, object>>(customEventName, eventData));
-			return AnalyticsResult.Ok;
 		}
 	}
 }

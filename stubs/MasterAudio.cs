@@ -11,16 +11,14 @@ namespace DarkTonic.MasterAudio
 		public static bool PlaylistsMuted;
 		public static string CurrentPlaylistName;
 
-		public static bool PlaySound(string sType)
+		public static void PlaySound(string sType)
 		{
 			SoundsPlayed.Add(sType);
-			return true;
 		}
 
-		public static bool PlaySoundAndForget(string sType, float volumePercentage = 1f, float? pitch = null)
+		public static void PlaySoundAndForget(string sType, float volumePercentage = 1f, float? pitch = null)
 		{
 			SoundsPlayed.Add(sType);
-			return true;
 		}
 
 		public static void MuteBus(string busName)
@@ -62,9 +60,6 @@ namespace DarkTonic.MasterAudio
 		public static void ChangePlaylistByName(string playlistName, bool playFirstClip = true)
 		{
 			CurrentPlaylistName = playlistName;
-			PlaylistController c = PlaylistController.First();
-			if (c != null)
-				c.PlaylistName = playlistName;
 		}
 
 		public static void ResetStandIn()
@@ -82,7 +77,6 @@ namespace DarkTonic.MasterAudio
 		public static readonly List<PlaylistController> Instances = new List<PlaylistController>();
 
 		public float PlaylistVolume = 1f;
-		public string PlaylistName;
 
 		float fadeFrom;
 		float fadeTo;

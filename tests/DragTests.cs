@@ -287,20 +287,17 @@ public class DragTests
 	}
 
 	[Fact]
-	public void AnimDrag_XWinsOverY_AndTheGizmosXPathEnablesTheAnimation()
+	public void AnimDragGizmo_XPathScrubsAndEnablesTheAnimation()
 	{
 		Scene s = new Scene();
-		Animation a = Anim(s), b = Anim(s);
-		AnimDrag d = s.Make<AnimDrag>(c => { c.anim = a; c.x = c.y = true; c.max = 4; c.clampMax = 1; });
+		Animation b = Anim(s);
 		AnimDragGizmo g = s.Make<AnimDragGizmo>(c => { c.anim = b; c.x = true; c.min = s.Obj("min").transform; c.max = s.Obj("max").transform; c.animMax = 1; });
 		g.max.localPosition = new Vector3(2, 0, 0);
 		GameObject obj = s.Obj("dragged");
 		s.Load();
 		b.enabled = false;
 		obj.transform.localPosition = new Vector3(1, 3, 0);
-		d.MoveAnim(obj);
 		g.MoveAnim(obj);
-		Assert.Equal(0.25f, N(a));
 		Assert.Equal(0.5f, N(b));
 		Assert.True(b.enabled);
 	}

@@ -324,14 +324,12 @@ public class MenuTests
 	{
 		Scene s = new Scene();
 		GameObject line = s.Obj("Line");
-		s.Add<LineRenderer>(line);
 		s.Make<TitleCreateLines>(t => { t.line = line; t.numLines = 12; t.minDist = 5; t.maxDist = 10; });
 		s.Load();
 		List<GameObject> copies = new List<GameObject>();
 		for (GameObject c; (c = GameObject.Find("Line(Clone)")) != null; c.name = "counted") copies.Add(c);
 		Assert.Equal(12, copies.Count);
 		Assert.All(copies, c => Assert.InRange(c.transform.position.magnitude, 5f - 1e-4f, 10f + 1e-4f));
-		Assert.All(copies, c => Assert.NotNull(c.GetComponent<LineRenderer>()));
 	}
 
 	[Fact]

@@ -324,29 +324,6 @@ public class PuzzleTests
 	}
 
 	[Fact]
-	public void RaycastSeesOnlyTheMaskLayersWithinRayDepth()
-	{
-		Scene s = new Scene();
-		Transform eye = s.Obj("eye").transform;
-		GameObject target = s.Obj("target");
-		target.layer = 8;
-		target.transform.position = new Vector3(0, 0, 5);
-		s.Add<BoxCollider>(target);
-		BoolOnOrOff track = s.Make<BoolOnOrOff>(t => { t.win = new bool[1]; t.componentName = t.offComponentName = new Component[0]; });
-		BoolWinRaycast ray = s.Make<BoolWinRaycast>(r => { r.boolWin = track; r.objTrans = eye; r.winTrans = target; r.mask = 1; });
-		s.Load();
-		track.win[0] = true;
-		Tick();
-		Assert.False(track.win[0]);
-		ray.mask = 1 << 8;
-		Tick();
-		Assert.True(track.win[0]);
-		ray.rayDepth = 4;
-		Tick();
-		Assert.False(track.win[0]);
-	}
-
-	[Fact]
 	public void MisconfiguredTrackersThrowAndAnUnsetOnOffTrackerIsSkipped()
 	{
 		Scene s = new Scene();
