@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections;
 
 /// <summary>
 /// Keeps its object at zero scale until StartFlare, then grows it to the scale it had in the scene

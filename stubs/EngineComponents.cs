@@ -256,17 +256,15 @@ namespace UnityEngine
 	{
 		public int width { get; private set; }
 		public int height { get; private set; }
-		public TextureFormat format { get; private set; }
-		public bool applied { get; private set; }
 
 		public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
 		{
-			this.width = width; this.height = height; format = textureFormat;
+			this.width = width; this.height = height;
 		}
 
 		public void ReadPixels(Rect source, int destX, int destY) { }
 
-		public void Apply() { applied = true; }
+		public void Apply() { }
 	}
 
 	public static class Screen
