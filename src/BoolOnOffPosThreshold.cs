@@ -96,12 +96,13 @@ public class BoolOnOffPosThreshold : MonoBehaviour
         if (axisX)  //  Use X Axis
         {
             float x = objTrans.localEulerAngles.x;
-            // The piece's angle is wrapped into -180 to 180, so 350 becomes -10. The target angle
-            // is not wrapped, so a target above 180 can never be matched.
+            // The piece's and the target's angles are wrapped into -180 to 180, so 350 becomes -10.
             x = x > 180 ? x - 360 : x;
-            if (x > winTrans.localEulerAngles.x - rotThreshold)
+            float winX = winTrans.localEulerAngles.x;
+            winX = winX > 180 ? winX - 360 : winX;
+            if (x > winX - rotThreshold)
             {
-                if (x < winTrans.localEulerAngles.x + rotThreshold)
+                if (x < winX + rotThreshold)
                 {
                     SendTrue();
                 }
@@ -119,9 +120,11 @@ public class BoolOnOffPosThreshold : MonoBehaviour
         {
             float y = objTrans.localEulerAngles.y;
             y = y > 180 ? y - 360 : y;
-            if (y > winTrans.localEulerAngles.y - rotThreshold)
+            float winY = winTrans.localEulerAngles.y;
+            winY = winY > 180 ? winY - 360 : winY;
+            if (y > winY - rotThreshold)
             {
-                if (y < winTrans.localEulerAngles.y + rotThreshold)
+                if (y < winY + rotThreshold)
                 {
                     SendTrue();
                 }
@@ -139,9 +142,11 @@ public class BoolOnOffPosThreshold : MonoBehaviour
         {
             float z = objTrans.localEulerAngles.z;
             z = z > 180 ? z - 360 : z;
-            if (z > winTrans.localEulerAngles.z - rotThreshold)
+            float winZ = winTrans.localEulerAngles.z;
+            winZ = winZ > 180 ? winZ - 360 : winZ;
+            if (z > winZ - rotThreshold)
             {
-                if (z < winTrans.localEulerAngles.z + rotThreshold)
+                if (z < winZ + rotThreshold)
                 {
                     SendTrue();
                 }
@@ -162,8 +167,8 @@ public class BoolOnOffPosThreshold : MonoBehaviour
 
     }
     /// <summary>
-    /// A position failure on the X or Y axis sends nothing, and neither does the case where no axis
-    /// flag is set. Only a Z position failure or a rotation result reaches boolWin.
+    /// A position failure on any axis sends false. When the position passes and no axis flag is set,
+    /// nothing is sent.
     /// </summary>
     void PosRotWinCond()
     {
@@ -184,9 +189,11 @@ public class BoolOnOffPosThreshold : MonoBehaviour
                                 {
                                     float x = objTrans.localEulerAngles.x;
                                     x = x > 180 ? x - 360 : x;
-                                    if (x > winTrans.localEulerAngles.x - rotThreshold)
+                                    float winX = winTrans.localEulerAngles.x;
+                                    winX = winX > 180 ? winX - 360 : winX;
+                                    if (x > winX - rotThreshold)
                                     {
-                                        if (x < winTrans.localEulerAngles.x + rotThreshold)
+                                        if (x < winX + rotThreshold)
                                         {
                                             SendTrue();
                                         }
@@ -204,9 +211,11 @@ public class BoolOnOffPosThreshold : MonoBehaviour
                                 {
                                     float y = objTrans.localEulerAngles.y;
                                     y = y > 180 ? y - 360 : y;
-                                    if (y > winTrans.localEulerAngles.y - rotThreshold)
+                                    float winY = winTrans.localEulerAngles.y;
+                                    winY = winY > 180 ? winY - 360 : winY;
+                                    if (y > winY - rotThreshold)
                                     {
-                                        if (y < winTrans.localEulerAngles.y + rotThreshold)
+                                        if (y < winY + rotThreshold)
                                         {
                                             SendTrue();
                                         }
@@ -224,9 +233,11 @@ public class BoolOnOffPosThreshold : MonoBehaviour
                                 {
                                     float z = objTrans.localEulerAngles.z;
                                     z = z > 180 ? z - 360 : z;
-                                    if (z > winTrans.localEulerAngles.z - rotThreshold)
+                                    float winZ = winTrans.localEulerAngles.z;
+                                    winZ = winZ > 180 ? winZ - 360 : winZ;
+                                    if (z > winZ - rotThreshold)
                                     {
-                                        if (z < winTrans.localEulerAngles.z + rotThreshold)
+                                        if (z < winZ + rotThreshold)
                                         {
                                             SendTrue();
                                         }
@@ -251,8 +262,24 @@ public class BoolOnOffPosThreshold : MonoBehaviour
                             SendFalse();
                         }
                     }
+                    else
+                    {
+                        SendFalse();
+                    }
+                }
+                else
+                {
+                    SendFalse();
                 }
             }
+            else
+            {
+                SendFalse();
+            }
+        }
+        else
+        {
+            SendFalse();
         }
     }
     public void SendTrue()

@@ -55,31 +55,37 @@ public class BoolWinPosThresRelease : MonoBehaviour {
 	}
 
 	void RotWinCond(){
-		float localAngle;
+		float localAngle, winAngle;
 		if(axisX){
 			localAngle=objTrans.localEulerAngles.x;
 			// localEulerAngles run 0 to 360; values above 180 are shifted to -180..180 so a tilt
-			// past zero stays near zero. Example: 350 becomes -10. Only the object's angle is
-			// shifted.
+			// past zero stays near zero. Example: 350 becomes -10. The target's angle is shifted
+			// the same way.
 			localAngle=(localAngle>180)?localAngle-360:localAngle;
-			if (localAngle > winTrans.localEulerAngles.x - rotThreshold) {
-				if (localAngle < winTrans.localEulerAngles.x + rotThreshold) {
+			winAngle=winTrans.localEulerAngles.x;
+			winAngle=(winAngle>180)?winAngle-360:winAngle;
+			if (localAngle > winAngle - rotThreshold) {
+				if (localAngle < winAngle + rotThreshold) {
 					SendTrue ();
 				}else SendFalse();
 			} else SendFalse();
 		}else if(axisY){
 			localAngle=objTrans.localEulerAngles.y;
 			localAngle=(localAngle>180)?localAngle-360:localAngle;
-			if (localAngle > winTrans.localEulerAngles.y - rotThreshold) {
-				if (localAngle < winTrans.localEulerAngles.y + rotThreshold) {
+			winAngle=winTrans.localEulerAngles.y;
+			winAngle=(winAngle>180)?winAngle-360:winAngle;
+			if (localAngle > winAngle - rotThreshold) {
+				if (localAngle < winAngle + rotThreshold) {
 					SendTrue ();
 				}else SendFalse();
 			}else SendFalse();
 		}else if(axisZ){
 			localAngle=objTrans.localEulerAngles.z;
 			localAngle=(localAngle>180)?localAngle-360:localAngle;
-			if (localAngle > winTrans.localEulerAngles.z - rotThreshold) {
-				if (localAngle < winTrans.localEulerAngles.z + rotThreshold) {
+			winAngle=winTrans.localEulerAngles.z;
+			winAngle=(winAngle>180)?winAngle-360:winAngle;
+			if (localAngle > winAngle - rotThreshold) {
+				if (localAngle < winAngle + rotThreshold) {
 					SendTrue ();
 				}else SendFalse();
 			} else SendFalse();
@@ -99,38 +105,44 @@ public class BoolWinPosThresRelease : MonoBehaviour {
 					if(objTrans.position.y < winTrans.position.y+posThreshold){
 						if(objTrans.position.z > winTrans.position.z-posThreshold){
 							if(objTrans.position.z < winTrans.position.z+posThreshold){
-								float localAngle;
+								float localAngle, winAngle;
 								if(axisX){
 									localAngle=objTrans.localEulerAngles.x;
 									localAngle=(localAngle>180)?localAngle-360:localAngle;
-									if (localAngle > winTrans.localEulerAngles.x - rotThreshold) {
-										if (localAngle < winTrans.localEulerAngles.x + rotThreshold) {
+									winAngle=winTrans.localEulerAngles.x;
+									winAngle=(winAngle>180)?winAngle-360:winAngle;
+									if (localAngle > winAngle - rotThreshold) {
+										if (localAngle < winAngle + rotThreshold) {
 											SendTrue ();
 										}else SendFalse();
 									} else SendFalse();
 								}else if(axisY){
 									localAngle=objTrans.localEulerAngles.y;
 									localAngle=(localAngle>180)?localAngle-360:localAngle;
-									if (localAngle > winTrans.localEulerAngles.y - rotThreshold) {
-										if (localAngle < winTrans.localEulerAngles.y + rotThreshold) {
+									winAngle=winTrans.localEulerAngles.y;
+									winAngle=(winAngle>180)?winAngle-360:winAngle;
+									if (localAngle > winAngle - rotThreshold) {
+										if (localAngle < winAngle + rotThreshold) {
 											SendTrue ();
 										}else SendFalse();
 									} else SendFalse();
 								}else if(axisZ){
 									localAngle=objTrans.localEulerAngles.z;
 									localAngle=(localAngle>180)?localAngle-360:localAngle;
-									if (localAngle > winTrans.localEulerAngles.z - rotThreshold) {
-										if (localAngle < winTrans.localEulerAngles.z + rotThreshold) {
+									winAngle=winTrans.localEulerAngles.z;
+									winAngle=(winAngle>180)?winAngle-360:winAngle;
+									if (localAngle > winAngle - rotThreshold) {
+										if (localAngle < winAngle + rotThreshold) {
 											SendTrue ();
 										}else SendFalse();
 									} else SendFalse();
 								}
 							}else SendFalse();
 						}else SendFalse();
-					}
-				}
-			}
-		}
+					}else SendFalse();
+				}else SendFalse();
+			}else SendFalse();
+		}else SendFalse();
 	}
 
 	public void SendTrue(){

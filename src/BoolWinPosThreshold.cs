@@ -49,30 +49,36 @@ public class BoolWinPosThreshold : MonoBehaviour {
 	}
 
 	void RotWinCond(){
-		float localAngle;
+		float localAngle, winAngle;
 		if(axisX){
 			localAngle=objTrans.localEulerAngles.x;
 			// Angles above 180 are shifted to -180..180 so a tilt just past zero compares near
-			// zero. Example: 355 becomes -5. Only the object's angle is shifted.
+			// zero. Example: 355 becomes -5. The target's angle is shifted the same way.
 			localAngle=(localAngle>180)?localAngle-360:localAngle;
-			if (localAngle > winTrans.localEulerAngles.x - rotThreshold) {
-				if (localAngle < winTrans.localEulerAngles.x + rotThreshold) {
+			winAngle=winTrans.localEulerAngles.x;
+			winAngle=(winAngle>180)?winAngle-360:winAngle;
+			if (localAngle > winAngle - rotThreshold) {
+				if (localAngle < winAngle + rotThreshold) {
 					SendTrue ();
 				}else SendFalse();
 			} else SendFalse();
 		}else if(axisY){
 			localAngle=objTrans.localEulerAngles.y;
 			localAngle=(localAngle>180)?localAngle-360:localAngle;
-			if (localAngle > winTrans.localEulerAngles.y - rotThreshold) {
-				if (localAngle < winTrans.localEulerAngles.y + rotThreshold) {
+			winAngle=winTrans.localEulerAngles.y;
+			winAngle=(winAngle>180)?winAngle-360:winAngle;
+			if (localAngle > winAngle - rotThreshold) {
+				if (localAngle < winAngle + rotThreshold) {
 					SendTrue ();
 				}else SendFalse();
 			}else SendFalse();
 		}else if(axisZ){
 			localAngle=objTrans.localEulerAngles.z;
 			localAngle=(localAngle>180)?localAngle-360:localAngle;
-			if (localAngle > winTrans.localEulerAngles.z - rotThreshold) {
-				if (localAngle < winTrans.localEulerAngles.z + rotThreshold) {
+			winAngle=winTrans.localEulerAngles.z;
+			winAngle=(winAngle>180)?winAngle-360:winAngle;
+			if (localAngle > winAngle - rotThreshold) {
+				if (localAngle < winAngle + rotThreshold) {
 					SendTrue ();
 				}else SendFalse();
 			} else SendFalse();
@@ -90,38 +96,44 @@ public class BoolWinPosThreshold : MonoBehaviour {
 						if(objTrans.position.z > winTrans.position.z-posThreshold){
 							if(objTrans.position.z < winTrans.position.z+posThreshold){
 								// Rotation is tested only after the position passes.
-								float localAngle;
+								float localAngle, winAngle;
 								if(axisX){
 									localAngle=objTrans.localEulerAngles.x;
 									localAngle=(localAngle>180)?localAngle-360:localAngle;
-									if (localAngle > winTrans.localEulerAngles.x - rotThreshold) {
-										if (localAngle < winTrans.localEulerAngles.x + rotThreshold) {
+									winAngle=winTrans.localEulerAngles.x;
+									winAngle=(winAngle>180)?winAngle-360:winAngle;
+									if (localAngle > winAngle - rotThreshold) {
+										if (localAngle < winAngle + rotThreshold) {
 											SendTrue ();
 										}else SendFalse();
 									} else SendFalse();
 								}else if(axisY){
 									localAngle=objTrans.localEulerAngles.y;
 									localAngle=(localAngle>180)?localAngle-360:localAngle;
-									if (localAngle > winTrans.localEulerAngles.y - rotThreshold) {
-										if (localAngle < winTrans.localEulerAngles.y + rotThreshold) {
+									winAngle=winTrans.localEulerAngles.y;
+									winAngle=(winAngle>180)?winAngle-360:winAngle;
+									if (localAngle > winAngle - rotThreshold) {
+										if (localAngle < winAngle + rotThreshold) {
 											SendTrue ();
 										}else SendFalse();
 									} else SendFalse();
 								}else if(axisZ){
 									localAngle=objTrans.localEulerAngles.z;
 									localAngle=(localAngle>180)?localAngle-360:localAngle;
-									if (localAngle > winTrans.localEulerAngles.z - rotThreshold) {
-										if (localAngle < winTrans.localEulerAngles.z + rotThreshold) {
+									winAngle=winTrans.localEulerAngles.z;
+									winAngle=(winAngle>180)?winAngle-360:winAngle;
+									if (localAngle > winAngle - rotThreshold) {
+										if (localAngle < winAngle + rotThreshold) {
 											SendTrue ();
 										}else SendFalse();
 									} else SendFalse();
 								}
 							}else SendFalse();
 						}else SendFalse();
-					}
-				}
-			}
-		}
+					}else SendFalse();
+				}else SendFalse();
+			}else SendFalse();
+		}else SendFalse();
 	}
 
 	public void SendTrue(){

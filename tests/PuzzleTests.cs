@@ -95,6 +95,7 @@ public class PuzzleTests
 		Scene s = new Scene();
 		Transform piece = s.Obj("piece").transform, target = s.Obj("target").transform;
 		piece.position = target.position = new Vector3(2, 0, 0);
+		piece.localEulerAngles = target.localEulerAngles = new Vector3(0, 0, 270);
 		EnableObj on = Lamp(s, "on"), off = Lamp(s, "off");
 		BoolOnOrOff track = s.Make<BoolOnOrOff>(t =>
 		{
@@ -104,7 +105,7 @@ public class PuzzleTests
 		});
 		BoolOnOrOffTrueFalse tf = s.Make<BoolOnOrOffTrueFalse>(c => c.boolWin = track);
 		s.Make<BoolOnOrOffLimiter>(c => { c.boolWin = track; c.index = 1; c.objTrans = piece; c.axisX = true; c.limit = 1; });
-		s.Make<BoolOnOffPosThreshold>(c => { c.boolWin = track; c.index = 2; c.objTrans = piece; c.winTrans = target; c.posWin = true; c.posThreshold = 0.5f; });
+		s.Make<BoolOnOffPosThreshold>(c => { c.boolWin = track; c.index = 2; c.objTrans = piece; c.winTrans = target; c.posWin = c.rotWin = c.axisZ = true; c.posThreshold = 0.5f; c.rotThreshold = 10; });
 		s.Load();
 		Tick();
 		Assert.False(on.obj[0].activeSelf || off.obj[0].activeSelf);
@@ -130,6 +131,9 @@ public class PuzzleTests
 		piece.position = target.position;
 		Tick();
 		Assert.True(on.obj[0].activeSelf);
+		piece.position = new Vector3(2, 1, 0);	// off on Y alone
+		Tick();
+		Assert.False(track.win[2]);
 	}
 
 	[Fact]
@@ -145,7 +149,7 @@ public class PuzzleTests
 			t.componentName = new[] { on }; t.methodName = new[] { "Enable" };
 			t.offComponentName = new[] { off }; t.offMethodName = new[] { "Enable" };
 		});
-		s.Make<BoolOnOffPosThresholdInv>(c => { c.boolWin = track; c.objTrans = piece; c.winTrans = target; c.posWin = true; c.posThreshold = 0.5f; });
+		s.Make<BoolOnOffPosThresholdInv>(c => { c.boolWin = track; c.objTrans = piece; c.winTrans = target; c.posWin = c.rotWin = c.axisY = true; c.posThreshold = 0.5f; c.rotThreshold = 10; });
 		s.Make<BoolOnOffPosThresholdInv>(c => { c.boolWin = track; c.index = 1; c.objTrans = piece; c.winTrans = target; c.rotWin = true; c.axisZ = true; c.rotThreshold = 10; });
 		piece.localEulerAngles = new Vector3(0, 0, 90);
 		s.Load();
@@ -155,6 +159,10 @@ public class PuzzleTests
 		piece.position = target.position;
 		Tick();
 		Assert.True(off.obj[0].activeSelf);
+		piece.position = Vector3.zero;
+		target.localEulerAngles = piece.localEulerAngles = new Vector3(0, 0, 270);
+		Tick();
+		Assert.Equal(new[] { false, true }, track.win);
 	}
 
 	[Fact]
@@ -182,6 +190,20 @@ public class PuzzleTests
 		rel.CheckThreshold();
 		turn.CheckThreshold();
 		Assert.Equal(new[] { false, false, false }, win.win);
+
+		// A target past 180 is shifted as the piece is; off on X alone, position checkers write false.
+		target.localEulerAngles = piece.localEulerAngles = new Vector3(0, 0, 270);
+		Tick();
+		rel.CheckThreshold();
+		turn.CheckThreshold();
+		Assert.Equal(new[] { true, true, true }, win.win);
+		piece.position = new Vector3(2, 2, 0);
+		Tick();
+		rel.CheckThreshold();
+		Assert.Equal(new[] { false, false, true }, win.win);
+		piece.position = target.position;
+		target.localEulerAngles = Vector3.zero;
+		turn.CheckThreshold();
 
 		each.Win();
 		rel.Win();
