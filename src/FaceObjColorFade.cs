@@ -41,9 +41,9 @@ public class FaceObjColorFade : MonoBehaviour
     
 	public IEnumerator FadeColorTrue()
     {
-		StopCoroutine (Fade());
+		StopCoroutine ("Fade");
         yield return new WaitForSeconds(delay);
-		StartCoroutine(Fade());
+		StartCoroutine("Fade");
     }
 
     IEnumerator Fade()

@@ -42,9 +42,9 @@ public class FaceObjColorFade2 : MonoBehaviour
 
     public IEnumerator FadeColorTrue2()
     {
-
+        StopCoroutine("Fade");
         yield return new WaitForSeconds(delay);
-        StartCoroutine(Fade());
+        StartCoroutine("Fade");
     }
 
     IEnumerator Fade()

@@ -65,8 +65,8 @@ public class FaceObjColorFadeOnDrag : MonoBehaviour
     {
         fade = true;
         TimeStamp();
-        // The fade stays on for lerpSpeed * 2 seconds. With lerpSpeed 2, that is 4 seconds.
-        yield return new WaitForSeconds(lerpSpeed * 2);
+        // The fade stays on one second past the blend's end. With lerpSpeed 2, that is 1.5 seconds.
+        yield return new WaitForSeconds(1 / lerpSpeed + 1);
 
         FadeFalse();
     }

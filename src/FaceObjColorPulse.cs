@@ -44,7 +44,7 @@ public class FaceObjColorPulse : MonoBehaviour
 
     public void ColorPulseOn()
     {
-        StopCoroutine(Pulse());
+        StopCoroutine("Pulse");
         StartCoroutine("Pulse");
 
     }

@@ -25,11 +25,17 @@ public class MenuCamera : MonoBehaviour {
 
 	void Awake(){
 		AddSayings();
-		// These handlers are added in Awake, so each new instance adds another subscription on the
-		// shared singletons.
+		// These handlers are added in Awake and removed in OnDestroy, as the singletons outlive the
+		// scene.
 		SA_Singleton<AndroidCamera>.instance.OnImageSaved += OnImageSaved;
 		AndroidInstagramManager.OnPostingCompleteAction +=  HandleOnInstagramPostResult;
 		SA_Singleton<AndroidTwitterManager>.instance.OnPostingCompleteAction += HandleOnTwitterPostResult;
+	}
+
+	void OnDestroy(){
+		SA_Singleton<AndroidCamera>.instance.OnImageSaved -= OnImageSaved;
+		AndroidInstagramManager.OnPostingCompleteAction -= HandleOnInstagramPostResult;
+		SA_Singleton<AndroidTwitterManager>.instance.OnPostingCompleteAction -= HandleOnTwitterPostResult;
 	}
 
 	private static bool IsAuthenticated = false;
@@ -228,14 +234,16 @@ public class MenuCamera : MonoBehaviour {
 		tex.ReadPixels(new Rect(0, 0, width, height), 0, 0);
 		tex.Apply();
 		// This saves a new screenshot through the plugin rather than from the texture read above.
+		// OnImageSaved removes itself once it has shown a result, so each save adds it once again.
+		SA_Singleton<AndroidCamera>.instance.OnImageSaved -= OnImageSaved;
+		SA_Singleton<AndroidCamera>.instance.OnImageSaved += OnImageSaved;
 		SA_Singleton<AndroidCamera>.instance.SaveScreenshotToGallery("Screenshot");
 		Destroy(tex);
 	}
 
 	void OnImageSaved(GallerySaveResult result) {
 
-		// The handler unsubscribes itself, so only the first save after Awake shows a result
-		// message.
+		// The handler unsubscribes itself; SaveScreenshot adds it again before each save.
 		SA_Singleton<AndroidCamera>.instance.OnImageSaved -= OnImageSaved;
 		
 		if(result.IsSucceeded) {

@@ -37,7 +37,7 @@ public class MenuImageFadeEnable : MonoBehaviour
 
     public IEnumerator FadeColor()
     {
-        yield return new WaitForSeconds(delay);
+        yield return new WaitForSecondsRealtime(delay);
         StartCoroutine(Fade());
     }
 
@@ -56,7 +56,7 @@ public class MenuImageFadeEnable : MonoBehaviour
         // The lerp reaches 1 after 1/deltaLerpSpeed seconds; the extra second holds endColor, e.g.
         // speed 2 gives 1.5 s.
         float offTime = (1 / deltaLerpSpeed) + 1;
-        yield return new WaitForSeconds(offTime);
+        yield return new WaitForSecondsRealtime(offTime);
         FadeFalse();
     }
 
@@ -67,7 +67,7 @@ public class MenuImageFadeEnable : MonoBehaviour
 
     void UpdateTimer()
     {
-        // Unscaled time, so the fade advances even when timeScale is zero.
+        // Unscaled time, as the waits use, so the fade advances even when timeScale is zero.
         deltaTimer += Time.unscaledDeltaTime;
     }
 

@@ -174,6 +174,12 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
+	public class WaitForSecondsRealtime : YieldInstruction
+	{
+		internal readonly float seconds;
+		public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
+	}
+
 	public class WaitForEndOfFrame : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction
@@ -183,7 +189,7 @@ namespace UnityEngine
 		internal string methodName;
 		internal bool done;
 		internal int readyFrame;
-		internal double readyTime;
+		internal double readyTime, readyRealTime;
 		internal bool atEndOfFrame;
 		internal Coroutine waitingOn;
 	}
@@ -259,7 +265,7 @@ namespace UnityEngine
 			World.objects.Clear();
 			World.coroutines.Clear();
 			World.invokes.Clear();
-			World.frame = 0; World.time = 0; World.levelTime = 0; World.inFrame = false;
+			World.frame = 0; World.time = 0; World.levelTime = 0; World.realTime = 0; World.inFrame = false;
 			Time.timeScale = 1f; Time.deltaTime = 0; Time.unscaledDeltaTime = 0;
 			Application.loadedLevelName = ""; Application.pendingLoad = false;
 			PlayerPrefs.DeleteAll();
@@ -284,7 +290,7 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		internal static int frame;
-		internal static double time, levelTime;
+		internal static double time, levelTime, realTime;
 		internal static bool inFrame, endOfFramePhase;
 		static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
 
@@ -415,10 +421,11 @@ namespace UnityEngine
 			if (!more) { co.done = true; coroutines.Remove(co); return; }
 			object wait = co.routine.Current;
 			co.readyFrame = frame + 1;
-			co.readyTime = 0;
+			co.readyTime = co.readyRealTime = 0;
 			co.atEndOfFrame = false;
 			co.waitingOn = null;
 			if (wait is WaitForSeconds) co.readyTime = time + ((WaitForSeconds)wait).seconds;
+			else if (wait is WaitForSecondsRealtime) co.readyRealTime = realTime + ((WaitForSecondsRealtime)wait).seconds;
 			else if (wait is WaitForEndOfFrame)
 			{
 				co.atEndOfFrame = true;
@@ -432,7 +439,7 @@ namespace UnityEngine
 		{
 			foreach (Coroutine co in coroutines.ToArray())
 			{
-				if (co.done || co.atEndOfFrame != endOfFrame || frame < co.readyFrame || time < co.readyTime) continue;
+				if (co.done || co.atEndOfFrame != endOfFrame || frame < co.readyFrame || time < co.readyTime || realTime < co.readyRealTime) continue;
 				if (co.waitingOn != null && !co.waitingOn.done) continue;
 				Step(co);
 			}
@@ -459,6 +466,7 @@ namespace UnityEngine
 			Time.unscaledDeltaTime = deltaTime;
 			Time.deltaTime = deltaTime * Time.timeScale;
 			time += Time.deltaTime;
+			realTime += deltaTime;
 			levelTime += Time.deltaTime;
 			try
 			{

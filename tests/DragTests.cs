@@ -419,6 +419,7 @@ public class DragTests
 	{
 		Scene s = new Scene();
 		OnDragScene(s, out Transform moved, out GameObject shown, out Renderer r, out FaceObjColorFadeOnDrag f);
+		f.lerpSpeed = 0.5f;	// a blend of two seconds
 		moved.position = new Vector3(2, 1, 1);
 		Host.Frame();
 		shown.SetActive(false);

@@ -61,7 +61,11 @@ public class EffectTests
 		Near(Color.black, Tint(eased));
 		Near(Color.black, Tint(linear));
 		Assert.True(eased.fade && linear.fade);
+		eased.SendMessage("FadeColorTrue");	// again while the first fades run
+		linear.SendMessage("FadeColorTrue2");
 		Host.Run(1f);
+		Assert.True(eased.fade && linear.fade);
+		Host.Run(1.5f);
 		Assert.False(eased.fade || linear.fade);
 	}
 

@@ -349,5 +349,10 @@ public class MenuTests
 		Assert.InRange(image.color.a, 0.1f, 0.9f);
 		Host.Run(0.4f);
 		Assert.Equal(0f, image.color.a);
+		fade.FadeColorTrue();	// asked again while paused: it starts over after the delay
+		Host.Run(0.55f);
+		Assert.True(image.color.a > 0.5f);
+		Host.Run(1.5f);
+		Assert.False(fade.fade);
 	}
 }
