@@ -483,6 +483,8 @@ public class ManagerCh10Earth : MonoBehaviour {
 		levelProgress += 1;
 		yield return new WaitForSeconds (winTime);
 		flare.GetComponent<FlareScaleOn> ().StartFlare ();
+		currentTime = Time.time;
+		shakeOn = true;
 		whiteOut.SetActive (true);
 		StartCoroutine("ShakeOff");
 		// Fades every Master Audio playlist to silence over 2 seconds alongside the flare and

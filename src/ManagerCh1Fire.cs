@@ -142,6 +142,7 @@ public class ManagerCh1Fire : MonoBehaviour {
 
 		yield return new WaitForSeconds (winTime);
 		currentTime = Time.time;
+		shakeOn = true;
 		whiteOut.SetActive(true);
 		StartCoroutine ("ShakeOff");
 		FadeMusic ();

@@ -309,6 +309,7 @@ public class ManagerCh1Fire_v02 : MonoBehaviour {
 		flare.GetComponent<FlareScaleOn>().StartFlare();
 
 		currentTime = Time.time;
+		shakeOn = true;
 		whiteOut.SetActive(true);
 		StartCoroutine (ShakeOff ());
 		// The chapter music fades to silence over 2 seconds.

@@ -199,11 +199,10 @@ public class ManagerCh5Air : MonoBehaviour {
 	{
 		levelProgress = levelProgress + 1;
 		yield return new WaitForSeconds(winTime);
-		// currentTime is set, but shakeOn is never set to true here, so LateUpdate applies no
-		// shake unless shakeOn is set elsewhere.
 		currentTime = Time.time;
+		shakeOn = true;
 		whiteOut.SetActive(true);
-		// The load waits for shakeTime and then loadNextLevelTime, even without a shake.
+		// The shake stops after shakeTime, and the load follows loadNextLevelTime later.
 		StartCoroutine("ShakeOff");
 		FadeMusic();
 	}

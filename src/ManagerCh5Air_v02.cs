@@ -364,6 +364,7 @@ public class ManagerCh5Air_v02 : MonoBehaviour {
 		flare.GetComponent<FlareScaleOn>().StartFlare();
 
 		currentTime = Time.time; //shake the camera time
+		shakeOn = true;
 		whiteOut.SetActive(true);
 		// The level loads after shakeTime plus loadNextLevelTime. For example, 2 s and 1 s load
 		// the level 3 s after the flare.

@@ -273,6 +273,8 @@ public class ManagerCh7Water : MonoBehaviour {
 		levelProgress +=1;
 		yield return new WaitForSeconds(winTime);
 		flare.GetComponent<FlareScaleOn>().StartFlare();
+		currentTime = Time.time;
+		shakeOn = true;
 		whiteOut.SetActive(true);
 		StartCoroutine("ShakeOff");
 		// Fades every Master Audio playlist to volume 0 over 2 seconds, so no playlist reference

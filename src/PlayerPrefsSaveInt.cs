@@ -20,10 +20,10 @@ public class PlayerPrefsSaveInt : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// repeat is never reset, so once one check finds a higher stored value, SavePrefs writes
-	/// nothing for the life of this component.
+	/// Each check starts over, so repeat holds only what the stored values show now.
 	/// </summary>
 	void CheckPrefs() {
+		repeat = false;
 		for (int i = 0; i < prefName.Length; i++) {
 			int currentPrefsNum = PlayerPrefs.GetInt(prefName[i]);
 			if (currentPrefsNum > saveNum[i]) {

@@ -36,8 +36,9 @@ public class SetFPSQuality : MonoBehaviour
     
 	// Update is called once per frame
 	void Update () {
+        // The first frame time seeds the estimate, so it does not start from zero.
         if(checkOn)
-            deltaTime += (Time.deltaTime - deltaTime) * 0.1f;
+            deltaTime += (Time.deltaTime - deltaTime) * (deltaTime == 0 ? 1f : 0.1f);
     }
 
     void Low ()

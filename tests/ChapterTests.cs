@@ -125,17 +125,17 @@ public class ChapterTests
 		Assert.Empty(Host.Exceptions);
 	}
 
-	[Fact] public void Ch1FireLightsSixFacesThenWins() { Play<ManagerCh1Fire>(6, 3, "botDot1 botDot3 face6", flare: false, drag: true); }
-	[Fact] public void Ch1FireV02PlaysNineStepsWithHints() { Play<ManagerCh1Fire_v02>(9, 4, "botDot1 face4 glow4", evt: "Ch1_Progress"); }
+	[Fact] public void Ch1FireLightsSixFacesThenWins() { Play<ManagerCh1Fire>(6, 3, "botDot1 botDot3 face6", flare: false, shake: true, drag: true); }
+	[Fact] public void Ch1FireV02PlaysNineStepsWithHints() { Play<ManagerCh1Fire_v02>(9, 4, "botDot1 face4 glow4", shake: true, evt: "Ch1_Progress"); }
 	[Fact] public void Ch2FirePlaysSevenSteps() { Play<ManagerCh2Fire>(7, 3, "botDot1 botDot2 botDot3", shake: true, drag: true); }
 	[Fact] public void Ch3EarthPlaysSixSteps() { Play<ManagerCh3Earth>(6, 2, "topDot3 botDot1 botDot3", flare: false, shake: true); }
 	[Fact] public void Ch3EarthV02PlaysElevenSteps() { Play<ManagerCh3Earth_v02>(11, 6, "lockDotGrp2 lockDotGrp4", shake: true); }
 	[Fact] public void Ch4EarthPlaysSevenSteps() { Play<ManagerCh4Earth>(7, 1, "topDot2 topDot3 botDot1 botDot3", shake: true); }
-	[Fact] public void Ch5AirPlaysEightSteps() { Play<ManagerCh5Air>(8, 4, "botDot1 botFace1", flare: false); }
-	[Fact] public void Ch5AirV02PlaysSixteenSteps() { Play<ManagerCh5Air_v02>(16, 5, "botDot1 botFace1"); }
+	[Fact] public void Ch5AirPlaysEightSteps() { Play<ManagerCh5Air>(8, 4, "botDot1 botFace1", flare: false, shake: true); }
+	[Fact] public void Ch5AirV02PlaysSixteenSteps() { Play<ManagerCh5Air_v02>(16, 5, "botDot1 botFace1", shake: true); }
 	[Fact] public void Ch6AirPlaysFiveSteps() { Play<ManagerCh6Air>(5, 4, "archimedean", shake: true); }
-	[Fact] public void Ch7WaterPlaysNineSteps() { Play<ManagerCh7Water>(9, 4, "topDot5 topDot6 face6b", evt: "Ch4_Progress"); }
-	[Fact] public void Ch10EarthPlaysThirtySixSteps() { Play<ManagerCh10Earth>(36, 6, "topDot3 topDot4", evt: "Ch7_Progress"); }
+	[Fact] public void Ch7WaterPlaysNineSteps() { Play<ManagerCh7Water>(9, 4, "topDot5 topDot6 face6b", shake: true, evt: "Ch4_Progress"); }
+	[Fact] public void Ch10EarthPlaysThirtySixSteps() { Play<ManagerCh10Earth>(36, 6, "topDot3 topDot4", shake: true, evt: "Ch7_Progress"); }
 	[Fact] public void Ch11AirPlaysEighteenSteps() { Play<ManagerCh11Air>(18, 7, "dot7", evt: "Ch7_Progress", drag: true); }
 	[Fact] public void Ch12WaterPlaysTwentyNineSteps() { Play<ManagerCh12Water>(29, 18, "dot1 dot2", evt: "Ch7_Progress"); }
 	[Fact] public void Ch13EtherPlaysTwentyFourSteps() { Play<ManagerCh13Ether>(24, 17, "dot18 dotBot2", evt: "Ch10_Progress"); }

@@ -275,7 +275,7 @@ public class MenuTests
 	[Fact]
 	public void QualityCheckHalfASecondAfterStartPicksLowUnder25FpsElseHighAndSavesIt()
 	{
-		foreach ((float frame, int low, int level) in new[] { (0.1f, 1, 0), (Host.DefaultDeltaTime, 0, 5) })
+		foreach ((float frame, int low, int level) in new[] { (0.1f, 1, 0), (0.05f, 1, 0), (Host.DefaultDeltaTime, 0, 5) })
 		{
 			Scene s = new Scene();
 			QualitySettings.SetQualityLevel(2);
