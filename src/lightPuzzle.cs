@@ -33,8 +33,7 @@ public class lightPuzzle : MonoBehaviour {
 	void pickRandLights() {
 		int maxNum = Random.Range(3, 8);
 		for (int i = 0; i < maxNum; i++) {
-			int ran = Random.Range(0,8);
-			lightSwitch(ran);
+			lightSwitch(Random.Range(0,8));
 		}
 		moveNum = 0;
 	}
@@ -119,120 +118,87 @@ public class lightPuzzle : MonoBehaviour {
 	public void light00() {
 		// Presses are ignored while won is true, which only resetCall clears.
 		if (won == false) {
-			int num1 = 0;
-			int num2 = 1;
-			int num3 = 3;
-			lightSwitch(num1);
-			lightSwitch(num2);
-			lightSwitch(num3);
+			lightSwitch(0);
+			lightSwitch(1);
+			lightSwitch(3);
 			moveAdd();
 			StartCoroutine("checkWin", 0.5f);
 		}
 	}
 	public void light01() {
 		if (won == false) {
-			int num1 = 1;
-			int num2 = 0;
-			int num3 = 2;
-			int num4 = 4;
-			lightSwitch(num1);
-			lightSwitch(num2);
-			lightSwitch(num3);
-			lightSwitch(num4);
+			lightSwitch(1);
+			lightSwitch(0);
+			lightSwitch(2);
+			lightSwitch(4);
 			moveAdd();
 			StartCoroutine("checkWin", 0.5f);
 		}
 	}
 	public void light02() {
 		if (won == false) {
-			int num1 = 2;
-			int num2 = 1;
-			int num3 = 5;
-			lightSwitch(num1);
-			lightSwitch(num2);
-			lightSwitch(num3);
+			lightSwitch(2);
+			lightSwitch(1);
+			lightSwitch(5);
 			moveAdd();
 			StartCoroutine("checkWin", 0.5f);
 		}
 	}
 	public void light03() {
 		if (won == false) {
-			int num1 = 3;
-			int num2 = 0;
-			int num3 = 4;
-			int num4 = 6;
-			lightSwitch(num1);
-			lightSwitch(num2);
-			lightSwitch(num3);
-			lightSwitch(num4);
+			lightSwitch(3);
+			lightSwitch(0);
+			lightSwitch(4);
+			lightSwitch(6);
 			moveAdd();
 			StartCoroutine("checkWin", 0.5f);
 		}
 	}
 	public void light04() {
 		if (won == false) {
-			int num1 = 4;
-			int num2 = 1;
-			int num3 = 3;
-			int num4 = 5;
-			int num5 = 7;
-			lightSwitch(num1);
-			lightSwitch(num2);
-			lightSwitch(num3);
-			lightSwitch(num4);
-			lightSwitch(num5);
+			lightSwitch(4);
+			lightSwitch(1);
+			lightSwitch(3);
+			lightSwitch(5);
+			lightSwitch(7);
 			moveAdd();
 			StartCoroutine("checkWin", 0.5f);
 		}
 	}
 	public void light05() {
 		if (won == false) {
-			int num1 = 5;
-			int num2 = 2;
-			int num3 = 4;
-			int num4 = 8;
-			lightSwitch(num1);
-			lightSwitch(num2);
-			lightSwitch(num3);
-			lightSwitch(num4);
+			lightSwitch(5);
+			lightSwitch(2);
+			lightSwitch(4);
+			lightSwitch(8);
 			moveAdd();
 			StartCoroutine("checkWin", 0.5f);
 		}
 	}
 	public void light06() {
 		if (won == false) {
-			int num1 = 6;
-			int num2 = 3;
-			int num3 = 7;
-			lightSwitch(num1);
-			lightSwitch(num2);
-			lightSwitch(num3);
+			lightSwitch(6);
+			lightSwitch(3);
+			lightSwitch(7);
 			moveAdd();
 			StartCoroutine("checkWin", 0.5f);
 		}
 	}
 	public void light07() {
 		if (won == false) {
-			int num1 = 7;
-			int num2 = 4;
-			int num3 = 6;
-			int num4 = 8;
-			lightSwitch(num1);
-			lightSwitch(num2);
-			lightSwitch(num3);
-			lightSwitch(num4);
+			lightSwitch(7);
+			lightSwitch(4);
+			lightSwitch(6);
+			lightSwitch(8);
 			moveAdd();
 			StartCoroutine("checkWin", 0.5f);
 		}
 	}
 	public void light08() {
 		if (won == false) {
-			int num1 = 8;
-			int num2 = 5;
-			int num3 = 7;
-			lightSwitch(num1);
-			lightSwitch(num2);
-			lightSwitch(num3);
+			lightSwitch(8);
+			lightSwitch(5);
+			lightSwitch(7);
 			moveAdd();
 			StartCoroutine("checkWin", 0.5f);
 		}

@@ -28,10 +28,9 @@ public class lightPuzzle_bak : MonoBehaviour {
 		for(int i = 0; i < randNum; i++){
 			// The upper bound 8 is exclusive, so light 8 is never picked here as a starting
 			// toggle.
-			int num = Random.Range(0, 8);
 			// Each toggle is a plain flip, so picking the same index twice cancels out and the
 			// start can have fewer lit cells than the toggle count.
-			lightSwitch(num); 
+			lightSwitch(Random.Range(0, 8)); 
 		}
 		// The move counter is cleared after the scramble, so the random toggles never count as
 		// player moves.
@@ -108,13 +107,9 @@ public class lightPuzzle_bak : MonoBehaviour {
 	public void light00(){
 		// Once the puzzle is won, taps do nothing until resetCall clears the flag.
 		if(won == false){
-			int num00 = 0;
-			int num01 = 1;
-			int num03 = 3;
-
-			lightSwitch(num00);
-			lightSwitch(num01);
-			lightSwitch(num03);
+			lightSwitch(0);
+			lightSwitch(1);
+			lightSwitch(3);
 			moveAdd();
 			moveTextUpdate();
 			// StartCoroutine by name needs an IEnumerator; checkWin returns void, so this call
@@ -125,15 +120,10 @@ public class lightPuzzle_bak : MonoBehaviour {
 
 	public void light01(){
 		if(won == false){
-			int num01 = 1;
-			int num00 = 0;
-			int num02 = 2;
-			int num04 = 4;
-
-			lightSwitch(num01);
-			lightSwitch(num00);
-			lightSwitch(num02);
-			lightSwitch(num04);
+			lightSwitch(1);
+			lightSwitch(0);
+			lightSwitch(2);
+			lightSwitch(4);
 			moveAdd();
 			moveTextUpdate();
 			StartCoroutine("checkWin", 0.5f);
@@ -142,13 +132,9 @@ public class lightPuzzle_bak : MonoBehaviour {
 
 	public void light02(){
 		if(won == false){
-			int num02 = 2;
-			int num01 = 1;
-			int num05 = 5;
-
-			lightSwitch(num02);
-			lightSwitch(num01);
-			lightSwitch(num05);
+			lightSwitch(2);
+			lightSwitch(1);
+			lightSwitch(5);
 			moveAdd();
 			moveTextUpdate();
 			StartCoroutine("checkWin", 0.5f);
@@ -157,15 +143,10 @@ public class lightPuzzle_bak : MonoBehaviour {
 
 	public void light03(){
 		if(won == false){
-			int num03 = 3;
-			int num00 = 0;
-			int num04 = 4;
-			int num06 = 6;
-
-			lightSwitch(num03);
-			lightSwitch(num00);
-			lightSwitch(num04);
-			lightSwitch(num06);
+			lightSwitch(3);
+			lightSwitch(0);
+			lightSwitch(4);
+			lightSwitch(6);
 			moveAdd();
 			moveTextUpdate();
 			StartCoroutine("checkWin", 0.5f);
@@ -174,17 +155,11 @@ public class lightPuzzle_bak : MonoBehaviour {
 
 	public void light04(){
 		if(won == false){
-			int num04 = 4;
-			int num01 = 1;
-			int num03 = 3;
-			int num05 = 5;
-			int num07 = 7;
-
-			lightSwitch(num04);
-			lightSwitch(num01);
-			lightSwitch(num03);
-			lightSwitch(num05);
-			lightSwitch(num07);
+			lightSwitch(4);
+			lightSwitch(1);
+			lightSwitch(3);
+			lightSwitch(5);
+			lightSwitch(7);
 			moveAdd();
 			moveTextUpdate();
 			StartCoroutine("checkWin", 0.5f);
@@ -193,15 +168,10 @@ public class lightPuzzle_bak : MonoBehaviour {
 
 	public void light05(){
 		if(won == false){
-			int num05 = 5;
-			int num02 = 2;
-			int num04 = 4;
-			int num08 = 8;
-
-			lightSwitch(num05);
-			lightSwitch(num02);
-			lightSwitch(num04);
-			lightSwitch(num08);
+			lightSwitch(5);
+			lightSwitch(2);
+			lightSwitch(4);
+			lightSwitch(8);
 			moveAdd();
 			moveTextUpdate();
 			StartCoroutine("checkWin", 0.5f);
@@ -210,13 +180,9 @@ public class lightPuzzle_bak : MonoBehaviour {
 
 	public void light06(){
 		if(won == false){
-			int num06 = 6;
-			int num03 = 3;
-			int num07 = 7;
-
-			lightSwitch(num06);
-			lightSwitch(num03);
-			lightSwitch(num07);
+			lightSwitch(6);
+			lightSwitch(3);
+			lightSwitch(7);
 			moveAdd();
 			moveTextUpdate();
 			StartCoroutine("checkWin", 0.5f);
@@ -225,15 +191,10 @@ public class lightPuzzle_bak : MonoBehaviour {
 
 	public void light07(){
 		if(won == false){
-			int num07 = 7;
-			int num04 = 4;
-			int num06 = 6;
-			int num08 = 8;
-
-			lightSwitch(num07);
-			lightSwitch(num04);
-			lightSwitch(num06);
-			lightSwitch(num08);
+			lightSwitch(7);
+			lightSwitch(4);
+			lightSwitch(6);
+			lightSwitch(8);
 			moveAdd();
 			moveTextUpdate();
 			StartCoroutine("checkWin", 0.5f);
@@ -242,13 +203,9 @@ public class lightPuzzle_bak : MonoBehaviour {
 
 	public void light08(){
 		if(won == false){
-			int num08 = 8;
-			int num05 = 5;
-			int num07 = 7;
-
-			lightSwitch(num08);
-			lightSwitch(num05);
-			lightSwitch(num07);
+			lightSwitch(8);
+			lightSwitch(5);
+			lightSwitch(7);
 			moveAdd();
 			moveTextUpdate();
 			StartCoroutine("checkWin", 0.5f);
