@@ -7,7 +7,7 @@ using DarkTonic.MasterAudio;
 /// </summary>
 public class MenuMusicOff : MonoBehaviour 
 {
-	bool musicIsOff;
+	bool musicIsOn;
 	public GameObject lit;
 	public GameObject dim;
 
@@ -24,14 +24,14 @@ public class MenuMusicOff : MonoBehaviour
 
 	public void MusicToggle ()	
 	{
-		// musicIsOff holds true while music is on, so each call flips to the opposite state.
-		if (musicIsOff)	{   MusicOff();  }
+		// Each call flips to the opposite state.
+		if (musicIsOn)	{   MusicOff();  }
         else				{   MusicOn();   }
 	}
 
 	void MusicOff ()	
 	{
-		musicIsOff = false;
+		musicIsOn = false;
 		MasterAudio.MuteAllPlaylists();
 		lit.SetActive(false);
 		dim.SetActive(true);
@@ -41,7 +41,7 @@ public class MenuMusicOff : MonoBehaviour
 	void MusicOn ()	
 	{
 		// Set to true so that the next toggle turns music off.
-		musicIsOff = true;
+		musicIsOn = true;
 		MasterAudio.UnmuteAllPlaylists();
 		lit.SetActive(true);
 		dim.SetActive(false);

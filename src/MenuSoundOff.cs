@@ -6,7 +6,7 @@ using DarkTonic.MasterAudio;
 /// </summary>
 public class MenuSoundOff : MonoBehaviour 
 {
-	bool soundIsOff;
+	bool soundIsOn;
 	public GameObject lit;
 	public GameObject dim;
 
@@ -24,14 +24,14 @@ public class MenuSoundOff : MonoBehaviour
 
 	public void SoundToggle ()
 	{
-		// soundIsOff is true while sound is on, so each call flips the state.
-		if (soundIsOff)	{   SoundOff();   }		
+		// Each call flips the state.
+		if (soundIsOn)	{   SoundOff();   }		
         else				{   SoundOn();    }
 	}
 
 	void SoundOff ()	
 	{
-		soundIsOff = false;
+		soundIsOn = false;
 		MasterAudio.MuteBus("sfx");
 		lit.SetActive(false);
 		dim.SetActive(true);
@@ -40,7 +40,7 @@ public class MenuSoundOff : MonoBehaviour
 
 	void SoundOn ()	
 	{
-		soundIsOff = true;
+		soundIsOn = true;
 		MasterAudio.UnmuteBus("sfx");
 		lit.SetActive(true);
 		dim.SetActive(false);
