@@ -16,16 +16,16 @@ public class DragColDelta : MonoBehaviour
 		{
 			// Adds to the current center, so each call before a new StorePos shifts the collider
 			// again.
-			float d = ((this.useDragObjY && !this.useDragObjX ? this.dragObj.localPosition.y : this.dragObj.localPosition.x) - this.dragObjStartPos) * this.multiplier;
+			float delta = ((this.useDragObjY && !this.useDragObjX ? this.dragObj.localPosition.y : this.dragObj.localPosition.x) - this.dragObjStartPos) * this.multiplier;
 			// Center z is always reset to 0.
-			this.moveCol.center = new Vector3(this.moveCol.center.x + d, this.moveCol.center.y, 0f);
+			this.moveCol.center = new Vector3(this.moveCol.center.x + delta, this.moveCol.center.y, 0f);
 		}
 		else
 		{
 			if (this.useMoveColY)
 			{
-				float d2 = ((this.useDragObjX ? this.dragObj.localPosition.x : this.dragObj.localPosition.y) - this.dragObjStartPos) * this.multiplier;
-				this.moveCol.center = new Vector3(this.moveCol.center.x, this.moveCol.center.y + d2, 0f);
+				float delta = ((this.useDragObjX ? this.dragObj.localPosition.x : this.dragObj.localPosition.y) - this.dragObjStartPos) * this.multiplier;
+				this.moveCol.center = new Vector3(this.moveCol.center.x, this.moveCol.center.y + delta, 0f);
 			}
 		}
 	}

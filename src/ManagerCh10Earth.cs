@@ -507,8 +507,8 @@ public class ManagerCh10Earth : MonoBehaviour {
 			// Triple SmoothStep eases the ramp from 0 to shakeAmt; the input is elapsed time times
 			// shakeTime and is clamped to 1, so with shakeTime 2 the full amount is reached after
 			// 0.5 s.
-			float t1 = Mathf.Lerp (0, shakeAmt, Mathf.SmoothStep (0.0f, 1.0f, Mathf.SmoothStep (0.0f, 1.0f, Mathf.SmoothStep (0.0f, 1.0f, (Time.time - currentTime) * shakeTime))));
-			screenShake.Shake(t1);
+			float currentAmount = Mathf.Lerp (0, shakeAmt, Mathf.SmoothStep (0.0f, 1.0f, Mathf.SmoothStep (0.0f, 1.0f, Mathf.SmoothStep (0.0f, 1.0f, (Time.time - currentTime) * shakeTime))));
+			screenShake.Shake(currentAmount);
 		
 		}
 	}

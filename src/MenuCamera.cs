@@ -43,8 +43,8 @@ public class MenuCamera : MonoBehaviour {
 
 
     void CheckPermissions() {
-      bool isManRead =  PermissionsManager.IsPermissionGranted(AN_ManifestPermission.WRITE_EXTERNAL_STORAGE);
-      if(isManRead)  {
+      bool writeGranted =  PermissionsManager.IsPermissionGranted(AN_ManifestPermission.WRITE_EXTERNAL_STORAGE);
+      if(writeGranted)  {
         Debug.Log("WRITE_EXTERNAL_STORAGE Granted");
       } else {
         Debug.Log("WRITE_EXTERNAL_STORAGE Denied");
